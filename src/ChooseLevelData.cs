@@ -1,0 +1,84 @@
+using UnityEngine;
+
+public class ChooseLevelData : MonoBehaviour
+{
+	private const string GREY_SCALE = "_g";
+
+	private const string UNLOCKED_LEVEL_SPRITE_NAME = "cat_sim_levels_circle_glow_half_blue";
+
+	public Transform stars;
+
+	private UISprite[] starSprites;
+
+	public UISprite buttonSprite;
+
+	public UILabel houseNumber;
+
+	public UISprite levelIcon;
+
+	public LevelParams level;
+
+	public TweenScale _animation;
+
+	private bool initialized;
+
+	/// <summary>
+	/// Expects exactly three star children named Star1 to Star3.
+	/// </summary>
+	private void Start()
+	{
+		starSprites = new UISprite[3];
+		getStarsFromTransform(stars, starSprites);
+		setDataFromPrefs(level, starSprites, buttonSprite);
+		initialized = true;
+	}
+
+	private void setDataFromPrefs(LevelParams level, UISprite[] levelStars, UISprite buttonSprite)
+	{
+		LevelPrefs levelPrefs = Levels.Instance.getLevelPrefs(level);
+		int num = levelPrefs.stars;
+		bool flag = levelPrefs.unlocked;
+		bool flag2 = levelPrefs.played;
+		// stars above 3 would overrun the three-slot array.
+		for (int i = 0; i < num; i++)
+		{
+			levelStars[i].enabled = true;
+		}
+		if (flag)
+		{
+			buttonSprite.spriteName = "cat_sim_levels_circle_glow_half_blue";
+			buttonSprite.GetComponent<UIButton>().normalSprite = "cat_sim_levels_circle_glow_half_blue";
+			// Only unlocked levels never played and with no stars pulse.
+			if (!flag2 && num == 0)
+			{
+				_animation.enabled = true;
+			}
+		}
+		else
+		{
+			houseNumber.effectColor = new Color(0.203f, 0.203f, 0.203f);
+			// Locked icons use the greyscale sprite variant named by the "_g" suffix.
+			levelIcon.spriteName += "_g";
+			_animation.enabled = false;
+		}
+	}
+
+	private void getStarsFromTransform(Transform Stars, UISprite[] starSprites)
+	{
+		foreach (Transform item in Stars)
+		{
+			if (item.name == "Star1")
+			{
+				starSprites[0] = item.GetComponent<UISprite>();
+			}
+			if (item.name == "Star2")
+			{
+				starSprites[1] = item.GetComponent<UISprite>();
+			}
+			if (item.name == "Star3")
+			{
+				starSprites[2] = item.GetComponent<UISprite>();
+			}
+		}
+	}
+}
