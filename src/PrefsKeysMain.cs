@@ -1016,7 +1016,7 @@ public static class PrefsKeysMain
 		SimpleCrypt.SetInt(inappBoughtCount, val + oldVal);
 	}
 
-	public static int getInapsBought(int defaultVal)
+	public static int getInapsBought(int defaultVal = 0)
 	{
 		return SimpleCrypt.GetInt(inappBoughtCount, defaultVal);
 	}
@@ -1075,7 +1075,7 @@ public static class PrefsKeysMain
 
 	#region Special Offer
 
-	public static bool getInappSpecialOffer(bool defaultValue)
+	public static bool getInappSpecialOffer(bool defaultValue = false)
 	{
 		return SimpleCrypt.GetInt (isInappSpecialOffer, defaultValue ? 1 : 0) == 1;
 	}
@@ -1130,7 +1130,7 @@ public static class PrefsKeysMain
 		SimpleCrypt.SetInt(inappSpecialOfferGems, val);
 	}
 	
-	public static int getSpecialOfferGems(int defaultVal)
+	public static int getSpecialOfferGems(int defaultVal = 0)
 	{
 		return SimpleCrypt.GetInt(inappSpecialOfferGems, defaultVal);
 	}
@@ -1140,7 +1140,7 @@ public static class PrefsKeysMain
 		SimpleCrypt.SetInt(inappSpecialOfferGold, val);
 	}
 	
-	public static int getSpecialOfferGold(int defaultVal)
+	public static int getSpecialOfferGold(int defaultVal = 0)
 	{
 		return SimpleCrypt.GetInt(inappSpecialOfferGold, defaultVal);
 	}

@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class NormalStatsSerializable : StateStatsSerializable
+{
+	public bool useAlternateAnimation;
+
+	public bool isFacingPlayer;
+}

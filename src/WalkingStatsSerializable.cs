@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class WalkingStatsSerializable
+{
+	public float RUN_SPEED;
+
+	public float JUMP_SPEED;
+}
