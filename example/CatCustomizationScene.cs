@@ -58,6 +58,12 @@ public class CatCustomizationScene : ExampleScene
 		gui.elements.forceUpgradeAddMoneyAnimation = add<Animation>(gui.transform, "ForceUpgradeAddMoney");
 		gui.elements.forceUpgradeAddMoneyAnimation.AddClip(clip("addMoney", 1f), "addMoney");
 		gui.elements.inAppsGUI = shop(gui.transform);
+		gui.socialPopup = add<SocialPopupController>(gui.transform, "SocialPopup");
+		gui.socialPopup.popup = gui.socialPopup.gameObject.AddComponent<PanelAnimationInfo>();
+		wire(gui.socialPopup);
+		gui.rewardPopup = add<RewardPopup>(gui.transform, "RewardPopup");
+		gui.rewardPopup.popup = gui.rewardPopup.gameObject.AddComponent<PanelAnimationInfo>();
+		wire(gui.rewardPopup);
 		wire(gui);
 		CharacterCustomizationGUI.GUIElements ui = gui.elements;
 		foreach (PanelAnimationInfo panel in new[] { ui.radioButtonsAnimation, ui.shopAnimation, ui.takeEverythingOffAnimation, ui.arrowsNNameAnimation, ui.characterStatsPanelAnimation })
@@ -167,6 +173,11 @@ public class CatCustomizationScene : ExampleScene
 		foreach (ShoesList shoes in customization.ShoesInitialization.Where(s => worn(s.frontLeft)))
 		{
 			yield return "worn: " + shoes.name + " on " + path(shoes.frontLeft.parent) + " and the other paws";
+		}
+		SoundManager sound = Object.FindObjectOfType<SoundManager>();
+		if (sound != null && sound.sfx.played.Count > 0)
+		{
+			yield return "sounds played: " + string.Join(", ", sound.sfx.played.Select(c => c.name));
 		}
 		CharacterStatsController bars = customization.characterStats;
 		yield return string.Format("stats: power {0:F2} jump {1:F2} speed {2:F2} | camera {3}", bars.PowerStats.fillAmount, bars.JumpStats.fillAmount,

@@ -140,6 +140,10 @@ public abstract class ExampleScene
 	protected static InfoFeedback feedback(Transform parent)
 	{
 		InfoFeedback info = add<InfoFeedback>(parent, "InfoFeedback");
+		info.feedbackPanel = add<PanelAnimationInfo>(info.transform, "FeedbackPanel");
+		info.feedbackText = add<UILabel>(info.feedbackPanel.transform, "FeedbackText");
+		info.goldLabel = add<UILabel>(info.feedbackPanel.transform, "FeedbackGold");
+		info.gemsLabel = add<UILabel>(info.feedbackPanel.transform, "FeedbackGems");
 		wire(info);
 		return info;
 	}

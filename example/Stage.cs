@@ -84,6 +84,10 @@ public class Stage
 	/// <summary>Sends a button's press to the first of the scene's scripts with that handler.</summary>
 	public void Press(string handler, params string[] args)
 	{
+		if (scene == null)
+		{
+			throw new ArgumentException("the scene is not part of the start");
+		}
 		foreach (MonoBehaviour script in scene.Buttons)
 		{
 			if (invoke(script.GetType(), script, handler, args, BindingFlags.Instance | BindingFlags.Public))
@@ -98,7 +102,8 @@ public class Stage
 	{
 		string typeName = name.Substring(0, name.LastIndexOf('.'));
 		string method = name.Substring(typeName.Length + 1);
-		Type type = typeof(CharacterCustomization).Assembly.GetType(typeName) ?? typeof(Engine).Assembly.GetType(typeName);
+		Type type = typeof(CharacterCustomization).Assembly.GetTypes().Concat(typeof(Engine).Assembly.GetTypes())
+			.FirstOrDefault(t => t.FullName == typeName || t.Name == typeName);
 		if (type == null)
 		{
 			throw new ArgumentException("no type " + typeName);
@@ -161,6 +166,10 @@ public class Stage
 		{
 			return Enum.Parse(type, words[used++], true);
 		}
+		if (typeof(UnityEngine.Object).IsAssignableFrom(type))
+		{
+			throw new ArgumentException("a scene object is not written on a line");
+		}
 		if (type.IsPrimitive)
 		{
 			return System.Convert.ChangeType(words[used++], type, CultureInfo.InvariantCulture);
@@ -178,11 +187,7 @@ public class Stage
 	{
 		while (levelRequestsSeen < Application.levelRequests.Count)
 		{
-			string requested = Application.levelRequests[levelRequestsSeen++];
-			if (ExampleScene.Create(requested) != null)
-			{
-				Open(requested);
-			}
+			Open(Application.levelRequests[levelRequestsSeen++]);
 		}
 	}
 
