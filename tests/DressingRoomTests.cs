@@ -19,6 +19,7 @@ public class DressingRoomTests : GameTest
 		Assert.Equal("雷克斯", displayName);
 		Assert.Equal("500", room.gui.elements.BuyLabel.text);
 		Assert.True(room.gui.elements.GoldSprite.enabled);
+		Assert.Equal(0.6f, room.customization.characterStats.SpeedStats.fillAmount, 3);
 		stage.Run("changeItemNext");
 		Assert.Equal("50", room.gui.elements.BuyLabel.text);
 		Assert.True(room.gui.elements.GemSprite.enabled);
@@ -39,5 +40,40 @@ public class DressingRoomTests : GameTest
 		Assert.True(room.customization.characterZoom.animation.enabled);
 		stage.Run("radioButtonChooseCharacter");
 		Assert.False(room.customization.characterZoom.animation.enabled);
+	}
+
+	[Fact]
+	public void AccessoriesPassThroughNothingWornSkipHiddenOnesAndArePutBackUnlessOwned()
+	{
+		open(SceneManager.catCustomization);
+		stage.Run("wait 0.2");
+		stage.Run("radioButtonChooseHat");
+		stage.Run("changeItemNext");
+		stage.Run("changeItemNext");
+		Assert.Equal("皇冠", displayName);
+		stage.Run("changeItemNext");
+		Assert.Equal("无", displayName);
+		stage.Run("changeItemPrevious");
+		Assert.Equal("皇冠", displayName);
+
+		stage.Run("radioButtonChooseCharacter");
+		Assert.DoesNotContain(Object.FindObjectsOfType<StuffCustomizationInitializer>(), i => i.transform.parent != room.customization.HatList
+			&& i.stuffType == PrefsKeys.StuffType.Hat);
+		stage.Run("changeItemPrevious");
+		Assert.Equal("? ? ?", displayName);
+	}
+
+	[Fact]
+	public void TheShownCharacterRoarsThenIdlesOnItsTimers()
+	{
+		open(SceneManager.catCustomization);
+		stage.Run("wait 3");
+		stage.Run("changeItemNext");
+		stage.Run("wait 3.4");
+		Assert.Null(room.shownCharacter.getInteractionAnimationManager().animation.playingClip);
+		stage.Run("wait 0.2");
+		Assert.Equal("focus", room.shownCharacter.getInteractionAnimationManager().animation.playingClip);
+		stage.Run("wait 3.5");
+		Assert.Equal("idle", room.shownCharacter.getInteractionAnimationManager().animation.playingClip);
 	}
 }
