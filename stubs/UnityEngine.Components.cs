@@ -108,8 +108,6 @@ namespace UnityEngine
 
 		public bool isPlaying { get { return playing != null; } }
 
-		public bool IsPlaying(string name) { return playing == name; }
-
 		public bool Play()
 		{
 			AnimationState state = states.FirstOrDefault(s => s.clip == clip);
@@ -155,21 +153,11 @@ namespace UnityEngine
 	{
 		public bool mute;
 
-		public AudioClip clip;
-
-		public float volume = 1f;
-
 		public float pitch = 1f;
 
 		public List<AudioClip> played = new List<AudioClip>();
 
 		public bool isPlaying;
-
-		public void Play()
-		{
-			isPlaying = true;
-			played.Add(clip);
-		}
 
 		public void Stop() { isPlaying = false; }
 

@@ -41,8 +41,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static IEnumerable<GameObject> SceneObjects { get { return sceneObjects.ToArray(); } }
-
 		public static void Step(float dt = FrameTime)
 		{
 			Time.deltaTime = dt * Time.timeScale;
@@ -248,8 +246,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 
 		public static void DeleteAll() { values.Clear(); }
-
-		public static void Save() { }
 	}
 
 	public static class QualitySettings
@@ -257,8 +253,6 @@ namespace UnityEngine
 		private static int level = 2;
 
 		public static int GetQualityLevel() { return level; }
-
-		public static void SetQualityLevel(int index) { level = index; }
 	}
 
 	public enum NetworkReachability

@@ -11,8 +11,6 @@ namespace UnityEngine
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-
 		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
 	}
 
@@ -41,8 +39,6 @@ namespace UnityEngine
 				return m > 1E-05f ? this / m : zero;
 			}
 		}
-
-		public void Normalize() { this = normalized; }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -257,12 +253,9 @@ namespace UnityEngine
 
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 	}
@@ -276,10 +269,6 @@ namespace UnityEngine
 
 		/// <summary>A number from 0 to 1, both included.</summary>
 		public static float value { get { return (float)generator.Next(0, 16777217) / 16777216f; } }
-
-		public static float Range(float min, float max) { return min + (max - min) * value; }
-
-		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 
 		public static Vector2 insideUnitCircle
 		{

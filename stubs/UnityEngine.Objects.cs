@@ -59,12 +59,6 @@ namespace UnityEngine
 			return (Object)map[original];
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			Transform t = original is Component ? ((Component)original).transform : ((GameObject)original).transform;
-			return Instantiate(original, t.position, t.rotation);
-		}
-
 		/// <summary>Removes the object at the end of the current frame.</summary>
 		public static void Destroy(Object obj)
 		{
@@ -278,13 +272,6 @@ namespace UnityEngine
 
 		public Collider collider { get { return GetComponent<Collider>(); } }
 
-		public bool CompareTag(string other) { return tag == other; }
-
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
 		public void SendMessage(string methodName, object value)
 		{
 			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
@@ -345,8 +332,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
@@ -363,8 +348,6 @@ namespace UnityEngine
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
-		public bool CompareTag(string other) { return owner.tag == other; }
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			owner.SendMessage(methodName, value, options);
@@ -374,8 +357,6 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
-
-		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -405,10 +386,6 @@ namespace UnityEngine
 			Engine.timers.RemoveAll(t => t.target == this && t.method == methodName);
 		}
 
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.timers.Any(t => t.target == this && t.method == methodName);
-		}
 	}
 
 	public class Transform : Component, IEnumerable
@@ -494,8 +471,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 up { get { return rotation * Vector3.up; } }
-
-		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild(int index) { return children[index]; }
 

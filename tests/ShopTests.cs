@@ -64,13 +64,21 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ABoughtInappIsRecordedWithItsValue()
 	{
+		PrefsKeysMain.setGems(3);
 		open(SceneManager.catCustomization);
+		GameObject hud = new GameObject("GameplayResources");
+		hud.SetActive(false);
+		GameplayResources resources = hud.AddComponent<GameplayResources>();
+		resources.goldLabel = hud.AddComponent<UILabel>();
+		resources.gemsLabel = new GameObject("Gems").AddComponent<UILabel>();
+		hud.SetActive(true);
 		InAppController.InApp_Bought(InAppValues.InApp_2_Key);
 		InAppController.InApp_Bought(InAppValues.InApp_2_Key);
+		Assert.Equal("153", resources.gemsLabel.text);
 		Assert.Equal(2, PrefsKeysMain.getInapsBought());
 		Assert.Equal(4.99f, PrefsKeysMain.getLastInappValue(0f));
 		Assert.Equal(9.98f, PrefsKeysMain.getInapsValue(0f), 3);
-		Assert.Equal(150, PrefsKeysMain.getGems());
+		Assert.Equal(153, PrefsKeysMain.getGems());
 		Assert.Single(GameAnalyticsSDK.GameAnalytics.events, e => e.StartsWith("Design FirstInapp:Unverified:gem_pack_5_dog"));
 		Assert.Equal(2, CloudSave.saved.Count);
 	}
