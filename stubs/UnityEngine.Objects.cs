@@ -620,7 +620,7 @@ namespace UnityEngine
 						continue;
 					}
 				}
-				if (f.IsStatic || f.Name == "owner" || f.Name == "awoken" || f.Name == "started" || f.Name == "destroyed")
+				if (f.Name == "owner" || f.Name == "awoken" || f.Name == "started" || f.Name == "destroyed")
 				{
 					continue;
 				}
