@@ -28,7 +28,9 @@ public class Stage
 
 	private readonly Dictionary<IList, int> seen = new Dictionary<IList, int>();
 
-	/// <summary>Outside lists whose new entries the screen shows, by what they are.</summary>
+	/// <summary>
+	/// Outside lists whose new entries the screen shows, by what they are.
+	/// </summary>
 	private readonly Dictionary<string, IList> records = new Dictionary<string, IList>
 	{
 		{ "analytics", GameAnalyticsSDK.GameAnalytics.events },
@@ -81,7 +83,9 @@ public class Stage
 		openRequestedScene();
 	}
 
-	/// <summary>Sends a button's press to the first of the scene's scripts with that handler.</summary>
+	/// <summary>
+	/// Sends a button's press to the first of the scene's scripts with that handler.
+	/// </summary>
 	public void Press(string handler, params string[] args)
 	{
 		if (scene == null)
@@ -107,6 +111,10 @@ public class Stage
 		if (type == null)
 		{
 			throw new ArgumentException("no type " + typeName);
+		}
+		if (type == typeof(InAppController) || type == typeof(InAppAndroid) || type == typeof(CallAndroidHelper))
+		{
+			throw new ArgumentException(typeName + " takes only the store's and the ads' answers");
 		}
 		if (invoke(type, null, method, args, BindingFlags.Static | BindingFlags.Public))
 		{
@@ -153,9 +161,11 @@ public class Stage
 		return false;
 	}
 
-	/// <summary>Reads a value of the type from the words, from the one at used on: a number, a
+	/// <summary>
+	/// Reads a value of the type from the words, from the one at used on: a number, a
 	/// flag, an enum member, a word, or an object built from the words its fullest constructor
-	/// takes (a level is "House 2 0").</summary>
+	/// takes (a level is "House 2 0").
+	/// </summary>
 	public static object Convert(Type type, string[] words, ref int used)
 	{
 		if (type == typeof(string))
@@ -191,7 +201,9 @@ public class Stage
 		}
 	}
 
-	/// <summary>Whether no panel around it is hidden.</summary>
+	/// <summary>
+	/// Whether no panel around it is hidden.
+	/// </summary>
 	private static bool visible(Transform t)
 	{
 		for (; t != null; t = t.parent)
@@ -205,7 +217,9 @@ public class Stage
 		return true;
 	}
 
-	/// <summary>What the screen shows, and what reached the outside services since the last call.</summary>
+	/// <summary>
+	/// What the screen shows, and what reached the outside services since the last call.
+	/// </summary>
 	public string Screen()
 	{
 		StringBuilder screen = new StringBuilder();
