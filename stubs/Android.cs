@@ -1,8 +1,8 @@
 // Stand-in for the Android side: the Java activity that CallAndroidHelper sends its codes to, and
 // the store plugin behind InAppAndroid. Each call is recorded. The activity answers only a rewarded
 // ad ("200"), and only when a test's own call has set rewardedAdWatched; the store answers every
-// purchase as failed (unpaid) unless a test's own call has set purchasesPaid. Answers reach the
-// game as the real side's do: a message to the named object.
+// init with "billing supported", and every purchase as failed (unpaid) unless a test's own call has
+// set purchasesPaid. Answers reach the game as the real side's do: a message to the named object.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,7 +10,9 @@ public static class AndroidActivity
 {
 	public static readonly List<string> calls = new List<string>();
 
-	/// <summary>Only a test's own call sets it.</summary>
+	/// <summary>
+	/// Only a test's own call sets it.
+	/// </summary>
 	public static bool rewardedAdWatched;
 
 	public static void CallAndroid(string code, string receiverObject, string receiverMethod)
@@ -37,7 +39,9 @@ public static class AndroidStore
 {
 	public static readonly List<string> calls = new List<string>();
 
-	/// <summary>Only a test's own call sets it.</summary>
+	/// <summary>
+	/// Only a test's own call sets it.
+	/// </summary>
 	public static bool purchasesPaid;
 
 	private static string listener;

@@ -7,14 +7,12 @@ namespace GameAnalyticsSDK
 {
 	public enum GAResourceFlowType
 	{
-		Undefined,
 		Source,
 		Sink
 	}
 
 	public enum GAProgressionStatus
 	{
-		Undefined,
 		Start,
 		Complete,
 		Fail
@@ -22,7 +20,9 @@ namespace GameAnalyticsSDK
 
 	public class GameAnalytics : MonoBehaviour
 	{
-		/// <summary>Every event sent, as "Kind field field …".</summary>
+		/// <summary>
+		/// Every event sent, as "Kind field field …".
+		/// </summary>
 		public static readonly List<string> events = new List<string>();
 
 		private static void send(params object[] fields)

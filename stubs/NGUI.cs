@@ -1,6 +1,5 @@
 // Stand-in for NGUI, the outside GUI library: widgets keep their text, sprite, fill and colour; a
-// tween is only switched on or off; Localization is a key-to-text table.
-using System.Collections.Generic;
+// tween is only switched on or off; Localization has no text table: Get gives back the key.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -45,13 +44,11 @@ public static class NGUITools
 
 public static class Localization
 {
-	/// <summary>Key to local text.</summary>
-	public static readonly Dictionary<string, string> texts = new Dictionary<string, string>();
-
-	/// <summary>The text for a key; a key with no entry comes back as itself.</summary>
+	/// <summary>
+	/// There is no text table: a key comes back as itself.
+	/// </summary>
 	public static string Get(string key)
 	{
-		string text;
-		return key != null && texts.TryGetValue(key, out text) ? text : key;
+		return key;
 	}
 }

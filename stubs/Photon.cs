@@ -7,10 +7,6 @@ namespace ExitGames.Client.Photon
 {
 	public enum CloudRegionCode
 	{
-		eu,
-		us,
-		asia,
-		jp,
 		none
 	}
 

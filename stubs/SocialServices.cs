@@ -15,7 +15,9 @@ public enum FBResult
 
 public static class FB
 {
-	/// <summary>The answer to the next posts; only a test's own call sets it.</summary>
+	/// <summary>
+	/// The answer to the next posts; only a test's own call sets it.
+	/// </summary>
 	public static FBResult answer = FBResult.AuthorizationFailed;
 
 	public static readonly List<string> posts = new List<string>();
@@ -41,7 +43,9 @@ public static class NativeShare
 
 public static class CloudSave
 {
-	/// <summary>Every record sent, copied as it was then.</summary>
+	/// <summary>
+	/// Every record sent, copied as it was then.
+	/// </summary>
 	public static readonly List<Dictionary<string, object>> saved = new List<Dictionary<string, object>>();
 
 	public static void Save(IDictionary<string, object> record)

@@ -7,7 +7,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	/// <summary>The engine's loop moves a non-kinematic body by its velocity every fixed step.</summary>
+	/// <summary>
+	/// The engine's loop moves a non-kinematic body by its velocity every fixed step.
+	/// </summary>
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity = Vector3.zero;
@@ -28,14 +30,12 @@ namespace UnityEngine
 	{
 		public readonly Collider collider;
 
-		public Collision(Collider collider) { this.collider = collider; }
-
 		public Transform transform { get { return collider.transform; } }
-
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
-	/// <summary>There is no physics world: a ray hits nothing.</summary>
+	/// <summary>
+	/// There is no physics world: a ray hits nothing.
+	/// </summary>
 	public static class Physics
 	{
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -78,12 +78,12 @@ namespace UnityEngine
 
 		public float speed = 1f;
 
-		public float time;
-
 		public float length { get { return clip.length; } }
 	}
 
-	/// <summary>Holds named clips; Play and CrossFade set the one playing.</summary>
+	/// <summary>
+	/// Holds named clips; Play and CrossFade set the one playing.
+	/// </summary>
 	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
@@ -103,7 +103,9 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The name of the clip playing, or null.</summary>
+		/// <summary>
+		/// The name of the clip playing, or null.
+		/// </summary>
 		public string playingClip { get { return playing; } }
 
 		public bool isPlaying { get { return playing != null; } }
@@ -122,7 +124,6 @@ namespace UnityEngine
 				Debug.LogWarning("The animation state " + name + " could not be played because it couldn't be found!");
 				return false;
 			}
-			state.time = 0f;
 			playing = name;
 			return true;
 		}
@@ -131,13 +132,7 @@ namespace UnityEngine
 
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 
-		public void Rewind()
-		{
-			foreach (AnimationState state in states)
-			{
-				state.time = 0f;
-			}
-		}
+		public void Rewind() { }
 	}
 
 	public class Camera : Behaviour
@@ -148,7 +143,9 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>Keeps the clips it was asked to play, in order.</summary>
+	/// <summary>
+	/// Keeps the clips it was asked to play, in order.
+	/// </summary>
 	public class AudioSource : Behaviour
 	{
 		public bool mute;
@@ -157,9 +154,7 @@ namespace UnityEngine
 
 		public List<AudioClip> played = new List<AudioClip>();
 
-		public bool isPlaying;
-
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 
 		public void PlayOneShot(AudioClip clip, float volumeScale) { played.Add(clip); }
 	}
@@ -170,12 +165,12 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
-
 		public Material material;
 	}
 
-	/// <summary>The achievements service: keeps each progress report.</summary>
+	/// <summary>
+	/// The achievements service: keeps each progress report.
+	/// </summary>
 	public static class Social
 	{
 		public static readonly List<string> reported = new List<string>();
@@ -184,10 +179,6 @@ namespace UnityEngine
 		{
 			reported.Add(achievementID + " " + progress);
 			Debug.Log("Social.ReportProgress " + achievementID + " " + progress);
-			if (callback != null)
-			{
-				callback(true);
-			}
 		}
 	}
 }

@@ -9,8 +9,10 @@ using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
-	/// <summary>The frame loop: Start once, FixedUpdate and the rigidbodies' motion, Update, the
-	/// Invoke timers, then the objects destroyed during the frame.</summary>
+	/// <summary>
+	/// The frame loop: Start once, FixedUpdate and the rigidbodies' motion, Update, the
+	/// Invoke timers, then the objects destroyed during the frame.
+	/// </summary>
 	public static class Engine
 	{
 		public const float FrameTime = 0.02f;
@@ -21,8 +23,10 @@ namespace UnityEngine
 
 		internal static readonly List<Timer> timers = new List<Timer>();
 
-		/// <summary>While true, new GameObjects are assets (prefabs): outside the scene, never
-		/// awoken or updated; Instantiate makes scene objects from them.</summary>
+		/// <summary>
+		/// While true, new GameObjects are assets (prefabs): outside the scene, never
+		/// awoken or updated; Instantiate makes scene objects from them.
+		/// </summary>
 		public static bool buildingPrefabs;
 
 		internal class Timer
@@ -101,7 +105,9 @@ namespace UnityEngine
 			pendingDestroy.Clear();
 		}
 
-		/// <summary>Runs frames for the given seconds of game time.</summary>
+		/// <summary>
+		/// Runs frames for the given seconds of game time.
+		/// </summary>
 		public static void Run(float seconds)
 		{
 			int frames = (int)Math.Round(seconds / FrameTime);
@@ -111,7 +117,9 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Ends the current scene: every scene object and timer goes. Saved prefs stay.</summary>
+		/// <summary>
+		/// Ends the current scene: every scene object and timer goes. Saved prefs stay.
+		/// </summary>
 		public static void Clear()
 		{
 			foreach (GameObject go in sceneObjects.ToArray())
@@ -181,13 +189,19 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		/// <summary>The scene last loaded or asked for through LoadLevel.</summary>
+		/// <summary>
+		/// The scene last loaded or asked for through LoadLevel.
+		/// </summary>
 		public static string loadedLevelName = "";
 
-		/// <summary>Every scene asked for, in order.</summary>
+		/// <summary>
+		/// Every scene asked for, in order.
+		/// </summary>
 		public static readonly List<string> levelRequests = new List<string>();
 
-		/// <summary>The stand-in device is online.</summary>
+		/// <summary>
+		/// The stand-in device is online.
+		/// </summary>
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static void LoadLevel(string name)
@@ -200,7 +214,9 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		/// <summary>Every line logged, with its kind: "Log: ", "Warning: " or "Error: ".</summary>
+		/// <summary>
+		/// Every line logged, with its kind: "Log: ", "Warning: " or "Error: ".
+		/// </summary>
 		public static readonly List<string> messages = new List<string>();
 
 		public static void Log(object message) { messages.Add("Log: " + message); }
@@ -214,26 +230,12 @@ namespace UnityEngine
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
-	/// <summary>Saved values, kept in memory for the length of the run.</summary>
+	/// <summary>
+	/// Saved values, kept in memory for the length of the run.
+	/// </summary>
 	public static class PlayerPrefs
 	{
 		private static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-
-		public static void SetInt(string key, int value) { values[key] = value; }
-
-		public static int GetInt(string key, int defaultValue = 0)
-		{
-			object v;
-			return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-		}
-
-		public static void SetFloat(string key, float value) { values[key] = value; }
-
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			object v;
-			return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-		}
 
 		public static void SetString(string key, string value) { values[key] = value; }
 
@@ -258,7 +260,6 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaLocalAreaNetwork
 	}
 
@@ -270,9 +271,7 @@ namespace UnityEngine
 
 	public class WaitForSeconds
 	{
-		public readonly float seconds;
-
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+		public WaitForSeconds(float seconds) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

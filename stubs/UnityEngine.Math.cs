@@ -1,5 +1,6 @@
 // Stand-in for Unity's math types (UnityEngine): vectors, quaternions, colours, Mathf and Random.
-// The math is real; only what the game's scripts call is here.
+// The math is real; only what the game's scripts, the start and the tests call is here, with what
+// those members use.
 using System;
 
 namespace UnityEngine
@@ -10,8 +11,6 @@ namespace UnityEngine
 		public float y;
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-
-		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3
@@ -44,7 +43,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1E-10f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -68,7 +66,9 @@ namespace UnityEngine
 			return a + (b - a) * t;
 		}
 
-		/// <summary>Angle in degrees between two vectors; 0 when either is (nearly) zero.</summary>
+		/// <summary>
+		/// Angle in degrees between two vectors; 0 when either is (nearly) zero.
+		/// </summary>
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
@@ -80,8 +80,10 @@ namespace UnityEngine
 			return (float)Math.Acos(dot) * Mathf.Rad2Deg;
 		}
 
-		/// <summary>Turns the direction of a toward b by the fraction t of the angle between them and
-		/// blends their lengths.</summary>
+		/// <summary>
+		/// Turns the direction of a toward b by the fraction t of the angle between them and
+		/// blends their lengths.
+		/// </summary>
 		public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
 		{
 			t = Mathf.Clamp01(t);
@@ -134,7 +136,9 @@ namespace UnityEngine
 			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(half));
 		}
 
-		/// <summary>Rotation by z degrees about z, then x about x, then y about y, as Unity orders them.</summary>
+		/// <summary>
+		/// Rotation by z degrees about z, then x about x, then y about y, as Unity orders them.
+		/// </summary>
 		public static Quaternion Euler(float x, float y, float z)
 		{
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
@@ -202,20 +206,6 @@ namespace UnityEngine
 			Vector3 t = Vector3.Cross(u, v) * 2f;
 			return v + t * q.w + Vector3.Cross(u, t);
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b)
-		{
-			return Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w) > 0.999999f;
-		}
-
-		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
-		public override bool Equals(object other) { return other is Quaternion && this == (Quaternion)other; }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
-
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
-		}
 	}
 
 	public struct Color
@@ -254,20 +244,23 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 	}
 
-	/// <summary>Unity's random source; InitState seeds it so a run can be repeated.</summary>
+	/// <summary>
+	/// Unity's random source; InitState seeds it so a run can be repeated.
+	/// </summary>
 	public static class Random
 	{
 		private static System.Random generator = new System.Random();
 
 		public static void InitState(int seed) { generator = new System.Random(seed); }
 
-		/// <summary>A number from 0 to 1, both included.</summary>
+		/// <summary>
+		/// A number from 0 to 1, both included.
+		/// </summary>
 		public static float value { get { return (float)generator.Next(0, 16777217) / 16777216f; } }
 
 		public static Vector2 insideUnitCircle

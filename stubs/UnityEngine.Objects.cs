@@ -27,7 +27,9 @@ namespace UnityEngine
 			return ReferenceEquals(o, null) || o.destroyed;
 		}
 
-		/// <summary>A destroyed object compares equal to null, as in Unity.</summary>
+		/// <summary>
+		/// A destroyed object compares equal to null, as in Unity.
+		/// </summary>
 		public static bool operator ==(Object a, Object b)
 		{
 			if (isNull(a) || isNull(b))
@@ -45,8 +47,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
-		public override string ToString() { return name; }
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
@@ -59,7 +59,9 @@ namespace UnityEngine
 			return (Object)map[original];
 		}
 
-		/// <summary>Removes the object at the end of the current frame.</summary>
+		/// <summary>
+		/// Removes the object at the end of the current frame.
+		/// </summary>
 		public static void Destroy(Object obj)
 		{
 			if (!isNull(obj))
@@ -141,8 +143,6 @@ namespace UnityEngine
 
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -167,8 +167,6 @@ namespace UnityEngine
 		public Transform transform { get { return ownTransform; } }
 
 		internal void SetActiveSilently(bool value) { active = value; }
-
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return active; } }
 
@@ -195,9 +193,11 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		/// <summary>Adds the component (after any component its RequireComponent asks for), fills its
+		/// <summary>
+		/// Adds the component (after any component its RequireComponent asks for), fills its
 		/// null [Serializable] fields as the serializer would, and calls Awake when the object is
-		/// active.</summary>
+		/// active.
+		/// </summary>
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
@@ -240,8 +240,10 @@ namespace UnityEngine
 			return components.OfType<T>().ToArray();
 		}
 
-		/// <summary>Searches this object, then its children depth first; inactive objects are skipped
-		/// unless includeInactive.</summary>
+		/// <summary>
+		/// Searches this object, then its children depth first; inactive objects are skipped
+		/// unless includeInactive.
+		/// </summary>
 		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
 			T[] found = GetComponentsInChildren<T>(includeInactive);
@@ -277,8 +279,10 @@ namespace UnityEngine
 			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		}
 
-		/// <summary>Calls the named method, public or not, on every MonoBehaviour of this object. A
-		/// method with one parameter gets the value; one with none is called without it.</summary>
+		/// <summary>
+		/// Calls the named method, public or not, on every MonoBehaviour of this object. A
+		/// method with one parameter gets the value; one with none is called without it.
+		/// </summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -321,13 +325,6 @@ namespace UnityEngine
 		public override string name
 		{
 			get { return owner.name; }
-			set { owner.name = value; }
-		}
-
-		public string tag
-		{
-			get { return owner.tag; }
-			set { owner.tag = value; }
 		}
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
@@ -346,12 +343,6 @@ namespace UnityEngine
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			owner.SendMessage(methodName, value, options);
-		}
 	}
 
 	public class Behaviour : Component
@@ -365,7 +356,9 @@ namespace UnityEngine
 
 		internal bool started;
 
-		/// <summary>Calls the named method, public or private, after the given seconds of game time.</summary>
+		/// <summary>
+		/// Calls the named method, public or private, after the given seconds of game time.
+		/// </summary>
 		public void Invoke(string methodName, float time)
 		{
 			Engine.timers.Add(new Engine.Timer(this, methodName, Time.time + time, -1f));
@@ -406,8 +399,10 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		/// <summary>Moves this transform under another; with worldPositionStays it keeps its place,
-		/// turn and size in the world.</summary>
+		/// <summary>
+		/// Moves this transform under another; with worldPositionStays it keeps its place,
+		/// turn and size in the world.
+		/// </summary>
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			Vector3 worldPosition = position;
@@ -474,7 +469,9 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) { return children[index]; }
 
-		/// <summary>Finds a direct child by name, or a descendant by a path such as "a/b".</summary>
+		/// <summary>
+		/// Finds a direct child by name, or a descendant by a path such as "a/b".
+		/// </summary>
 		public Transform Find(string path)
 		{
 			Transform current = this;
@@ -489,14 +486,18 @@ namespace UnityEngine
 			return current;
 		}
 
-		/// <summary>Enumerates a copy of the children, so they may be moved while enumerating.</summary>
+		/// <summary>
+		/// Enumerates a copy of the children, so they may be moved while enumerating.
+		/// </summary>
 		public IEnumerator GetEnumerator()
 		{
 			return children.ToArray().GetEnumerator();
 		}
 	}
 
-	/// <summary>What Unity's serializer and Instantiate do with a component's fields.</summary>
+	/// <summary>
+	/// What Unity's serializer and Instantiate do with a component's fields.
+	/// </summary>
 	internal static class Serializer
 	{
 		internal static bool IsSerialized(FieldInfo f)
@@ -523,8 +524,10 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Fills null serialized fields of [Serializable] class types with new objects, and
-		/// null serialized lists and arrays with empty ones, down through nested classes.</summary>
+		/// <summary>
+		/// Fills null serialized fields of [Serializable] class types with new objects, and
+		/// null serialized lists and arrays with empty ones, down through nested classes.
+		/// </summary>
 		internal static void Fill(object target, int depth = 0)
 		{
 			if (depth > 8)
@@ -558,7 +561,9 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Instantiate's copy of an object tree, and the Awake calls that follow it.</summary>
+	/// <summary>
+	/// Instantiate's copy of an object tree, and the Awake calls that follow it.
+	/// </summary>
 	internal static class Cloner
 	{
 		internal static GameObject CloneTree(GameObject source, Dictionary<object, object> map)
@@ -607,8 +612,10 @@ namespace UnityEngine
 			return copy;
 		}
 
-		/// <summary>The engine's own components keep all their state; a script keeps its serialized
-		/// fields and starts the rest afresh, as Unity does.</summary>
+		/// <summary>
+		/// The engine's own components keep all their state; a script keeps its serialized
+		/// fields and starts the rest afresh, as Unity does.
+		/// </summary>
 		private static void copyFields(object from, object to, Dictionary<object, object> map, bool allFields)
 		{
 			foreach (FieldInfo f in Serializer.Fields(from.GetType()))
