@@ -2,8 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-/// <summary>Reports to the achievements service how much of each catalogue the player owns, in
-/// percent.</summary>
+/// <summary>
+/// Reports to the achievements service how much of each catalogue the player owns, in
+/// percent.
+/// </summary>
 public class AchievementsController
 {
 	public static readonly AchievementsController Instance = new AchievementsController();

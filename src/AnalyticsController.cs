@@ -1,6 +1,8 @@
 using GameAnalyticsSDK;
 
-/// <summary>The game's reports, handed on to GameAnalyticsController or sent as design events.</summary>
+/// <summary>
+/// The game's reports, handed on to GameAnalyticsController or sent as design events.
+/// </summary>
 public static class AnalyticsController
 {
 	public static void reportBuy(string itemCategory, string itemName, int gold, int gems)
@@ -8,7 +10,9 @@ public static class AnalyticsController
 		GameAnalyticsController.reportItemBought(itemName, itemCategory, gold, gems);
 	}
 
-	/// <summary>A character is charged in gems when it has a gem price, else in gold.</summary>
+	/// <summary>
+	/// A character is charged in gems when it has a gem price, else in gold.
+	/// </summary>
 	public static void reportBuyCat(string itemCategory, int characterNumber)
 	{
 		CharacterData character = MainCharacters.Instance.characters[characterNumber];

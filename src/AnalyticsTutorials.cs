@@ -1,7 +1,9 @@
 using GameAnalyticsSDK;
 
-/// <summary>Design events for the steps of the game's tutorials: the forced upgrade ("time to
-/// upgrade") and the unlocking of night mode.</summary>
+/// <summary>
+/// Design events for the steps of the game's tutorials: the forced upgrade ("time to
+/// upgrade") and the unlocking of night mode.
+/// </summary>
 public static class AnalyticsTutorials
 {
 	private static void report(string step)

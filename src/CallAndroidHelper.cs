@@ -17,7 +17,9 @@ public class CallAndroidHelper : MonoSingleton<CallAndroidHelper>
 		public Action action;
 	}
 
-	/// <summary>Display name to the text shown for it.</summary>
+	/// <summary>
+	/// Display name to the text shown for it.
+	/// </summary>
 	public Dictionary<string, string> languageMap = new Dictionary<string, string>
 	{
 		{ "Buddy", "巴迪" },
@@ -44,7 +46,9 @@ public class CallAndroidHelper : MonoSingleton<CallAndroidHelper>
 		AndroidActivity.CallAndroid(code, gameObject.name, "androidAnswered");
 	}
 
-	/// <summary>Sends the code; the callback runs with the activity's answer, if one comes.</summary>
+	/// <summary>
+	/// Sends the code; the callback runs with the activity's answer, if one comes.
+	/// </summary>
 	public void CallAndroid(string code, Action<string> callback)
 	{
 		callbacks[code] = callback;
@@ -66,7 +70,9 @@ public class CallAndroidHelper : MonoSingleton<CallAndroidHelper>
 		products[product.ID] = product;
 	}
 
-	/// <summary>Grants the product: runs its action.</summary>
+	/// <summary>
+	/// Grants the product: runs its action.
+	/// </summary>
 	public void GetProDuct(string id)
 	{
 		Product product;

@@ -1,6 +1,8 @@
 using System;
 
-/// <summary>How hard a playable character hits.</summary>
+/// <summary>
+/// How hard a playable character hits.
+/// </summary>
 [Serializable]
 public class CharacterAttackStatsSerializable
 {

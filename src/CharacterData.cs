@@ -1,8 +1,10 @@
 using System;
 using UnityEngine;
 
-/// <summary>A playable character: its name, price (gold or gems), stats, the scales its accessories
-/// take on it, its model and its saved state.</summary>
+/// <summary>
+/// A playable character: its name, price (gold or gems), stats, the scales its accessories
+/// take on it, its model and its saved state.
+/// </summary>
 [Serializable]
 public class CharacterData
 {

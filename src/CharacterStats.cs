@@ -1,8 +1,10 @@
 using System;
 using UnityEngine;
 
-/// <summary>On a character's model: its walking stats, its renderer and the grips its accessories
-/// hang on.</summary>
+/// <summary>
+/// On a character's model: its walking stats, its renderer and the grips its accessories
+/// hang on.
+/// </summary>
 public class CharacterStats : MonoBehaviour
 {
 	[Serializable]

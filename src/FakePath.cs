@@ -1,7 +1,9 @@
 using UnityEngine;
 
-/// <summary>The points a FakeTween NPC walks in order, starting from the nearest and going back to
-/// the first after the last.</summary>
+/// <summary>
+/// The points a FakeTween NPC walks in order, starting from the nearest and going back to
+/// the first after the last.
+/// </summary>
 public class FakePath : MonoBehaviour
 {
 	public Transform[] points;

@@ -4,10 +4,14 @@ using UnityEngine;
 [Serializable]
 public class FollowStatsSerializable : StateStatsSerializable
 {
-	/// <summary>When empty, Follow takes the player.</summary>
+	/// <summary>
+	/// When empty, Follow takes the player.
+	/// </summary>
 	public Transform followObject;
 
-	/// <summary>Seconds between choices of a new point to follow.</summary>
+	/// <summary>
+	/// Seconds between choices of a new point to follow.
+	/// </summary>
 	public float constantFollowFrequency = 1f;
 
 	public float followMaxSpeed = 10f;
@@ -16,7 +20,9 @@ public class FollowStatsSerializable : StateStatsSerializable
 
 	public float followRandomRadius = 2f;
 
-	/// <summary>The speed that reaches the current follow point as the next one is chosen.</summary>
+	/// <summary>
+	/// The speed that reaches the current follow point as the next one is chosen.
+	/// </summary>
 	[NonSerialized]
 	public float TempFollowSpeed;
 }

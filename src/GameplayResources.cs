@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>The gold and gems shown during play.</summary>
+/// <summary>
+/// The gold and gems shown during play.
+/// </summary>
 public class GameplayResources : MonoBehaviour
 {
 	public static GameplayResources Instance;
@@ -19,7 +21,9 @@ public class GameplayResources : MonoBehaviour
 		addResourcesWithoutPrefs(PrefsKeysMain.getGold(), PrefsKeysMain.getGems());
 	}
 
-	/// <summary>Adds to what is shown only; the caller changes the saved balance.</summary>
+	/// <summary>
+	/// Adds to what is shown only; the caller changes the saved balance.
+	/// </summary>
 	public void addResourcesWithoutPrefs(int gold, int gems)
 	{
 		this.gold += gold;

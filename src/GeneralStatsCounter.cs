@@ -1,4 +1,6 @@
-/// <summary>Counts the resources bought and spent, in PrefsKeysMain's totals.</summary>
+/// <summary>
+/// Counts the resources bought and spent, in PrefsKeysMain's totals.
+/// </summary>
 public class GeneralStatsCounter
 {
 	public static readonly GeneralStatsCounter Instance = new GeneralStatsCounter();

@@ -1,4 +1,6 @@
-/// <summary>The links the game shares.</summary>
+/// <summary>
+/// The links the game shares.
+/// </summary>
 public static class GlobalURLs
 {
 	public const string FACEBOOK_PAGE = "https://example.com/doggame/facebook";
@@ -7,7 +9,9 @@ public static class GlobalURLs
 
 	public const string GAME_LINK_ANDROID = "https://example.com/doggame/android";
 
-	/// <summary>The game's store link for the platform it runs on, Android.</summary>
+	/// <summary>
+	/// The game's store link for the platform it runs on, Android.
+	/// </summary>
 	public static string getGameLinkWithPlatform()
 	{
 		return GAME_LINK_ANDROID;

@@ -8,8 +8,10 @@ public class IdleStatsSerializable : StateStatsSerializable
 
 	public bool isFacingPlayer;
 
-	/// <summary>Whether the states listed in statesWhereCheck stop once the player is farther than
-	/// maxDistance.</summary>
+	/// <summary>
+	/// Whether the states listed in statesWhereCheck stop once the player is farther than
+	/// maxDistance.
+	/// </summary>
 	public bool stopCheckEnabled;
 
 	public float checkFrequency = 0.5f;

@@ -24,7 +24,9 @@ public class InAppAndroid : MonoBehaviour
 		AndroidStore.purchase(productId);
 	}
 
-	/// <summary>Asks the store to hand over and use up purchases not yet granted.</summary>
+	/// <summary>
+	/// Asks the store to hand over and use up purchases not yet granted.
+	/// </summary>
 	public static void consumeInventory()
 	{
 		AndroidStore.consumeInventory();

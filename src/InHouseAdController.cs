@@ -1,4 +1,6 @@
-/// <summary>The game's own ads between screens; a scene can turn them off for itself.</summary>
+/// <summary>
+/// The game's own ads between screens; a scene can turn them off for itself.
+/// </summary>
 public class InHouseAdController : MonoSingleton<InHouseAdController>
 {
 	public bool adsDisabledInThisScene;

@@ -49,8 +49,10 @@ public class InfoFeedback : MonoBehaviour
 		firstInappGift.Animate(true);
 	}
 
-	/// <summary>The receiver gets the method's message when the feedback is closed; an empty name
-	/// sends nothing.</summary>
+	/// <summary>
+	/// The receiver gets the method's message when the feedback is closed; an empty name
+	/// sends nothing.
+	/// </summary>
 	public void setReceiverOnFeedbackClose(GameObject receiver, string method)
 	{
 		closeReceiver = receiver;
@@ -67,7 +69,9 @@ public class InfoFeedback : MonoBehaviour
 		}
 	}
 
-	/// <summary>Shows the loading bar for the given seconds at most.</summary>
+	/// <summary>
+	/// Shows the loading bar for the given seconds at most.
+	/// </summary>
 	public void showLoadingBar(float time)
 	{
 		loadingBar.Animate(true);
@@ -85,8 +89,10 @@ public class InfoFeedback : MonoBehaviour
 		checkInternetConnection(null, null, null, 1f);
 	}
 
-	/// <summary>Shows the loading bar for loadingTime, then tells the receiver whether the internet
-	/// can be reached: the first method if so, the second if not.</summary>
+	/// <summary>
+	/// Shows the loading bar for loadingTime, then tells the receiver whether the internet
+	/// can be reached: the first method if so, the second if not.
+	/// </summary>
 	public void checkInternetConnection(GameObject receiver, string internetConnectionOnMethod, string internetConnectionOffMethod, float loadingTime)
 	{
 		connectionReceiver = receiver;

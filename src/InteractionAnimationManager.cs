@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>Plays a character's focus (roar) and idle clips on its Animation.</summary>
+/// <summary>
+/// Plays a character's focus (roar) and idle clips on its Animation.
+/// </summary>
 public class InteractionAnimationManager : MonoBehaviour
 {
 	public string focusAnimationName = "focus";

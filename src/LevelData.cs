@@ -1,4 +1,6 @@
-/// <summary>A level of the catalogue: its name, display name, scene, saved state and what unlocks it.</summary>
+/// <summary>
+/// A level of the catalogue: its name, display name, scene, saved state and what unlocks it.
+/// </summary>
 public class LevelData
 {
 	public LevelParams levelParams;

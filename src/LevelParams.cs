@@ -1,6 +1,8 @@
 using System;
 
-/// <summary>Names a level: its type, its number (night levels from 1000) and its part.</summary>
+/// <summary>
+/// Names a level: its type, its number (night levels from 1000) and its part.
+/// </summary>
 [Serializable]
 public class LevelParams
 {

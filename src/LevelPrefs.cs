@@ -1,4 +1,6 @@
-/// <summary>A level's saved state, read and written straight through PrefsKeys.</summary>
+/// <summary>
+/// A level's saved state, read and written straight through PrefsKeys.
+/// </summary>
 public class LevelPrefs
 {
 	private readonly LevelParams level;
@@ -14,7 +16,6 @@ public class LevelPrefs
 	public int stars
 	{
 		get { return PrefsKeys.getLevelKeyInt(level, PrefsKeys.LevelKey.Stars); }
-		set { PrefsKeys.setLevelKeyInt(level, PrefsKeys.LevelKey.Stars, value); }
 	}
 
 	public bool unlocked

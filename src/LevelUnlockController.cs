@@ -1,4 +1,6 @@
-/// <summary>Opens a level bought for gems, which the caller has taken.</summary>
+/// <summary>
+/// Opens a level bought for gems, which the caller has taken.
+/// </summary>
 public static class LevelUnlockController
 {
 	public static void unlockLevel(int gemCost, LevelParams level)

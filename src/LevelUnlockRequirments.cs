@@ -1,5 +1,7 @@
-/// <summary>What opens a level: the level before it, the stars asked for there, and its price in
-/// gems.</summary>
+/// <summary>
+/// What opens a level: the level before it, the stars asked for there, and its price in
+/// gems.
+/// </summary>
 public class LevelUnlockRequirments
 {
 	public LevelParams level;

@@ -13,7 +13,9 @@ public class Levels
 
 	public LevelParams firstLevelParams = new LevelParams(PrefsKeys.LevelType.House, 0, 0);
 
-	/// <summary>Whether the level last loaded was started as a time challenge.</summary>
+	/// <summary>
+	/// Whether the level last loaded was started as a time challenge.
+	/// </summary>
 	public bool timeChallenge;
 
 	public List<LevelData> levels;
@@ -54,7 +56,9 @@ public class Levels
 		return getLevelData(level).levelPrefs;
 	}
 
-	/// <summary>The level last remembered as active, or the first level.</summary>
+	/// <summary>
+	/// The level last remembered as active, or the first level.
+	/// </summary>
 	public LevelParams getActiveLevel()
 	{
 		return PrefsKeys.getActiveLevel(firstLevelParams);
@@ -70,8 +74,10 @@ public class Levels
 		loadLevel(level, rememberAsActive, false);
 	}
 
-	/// <summary>Marks the level played and asks for its scene; rememberAsActive makes it the active
-	/// level.</summary>
+	/// <summary>
+	/// Marks the level played and asks for its scene; rememberAsActive makes it the active
+	/// level.
+	/// </summary>
 	public void loadLevel(LevelParams level, bool rememberAsActive, bool timeChallenge)
 	{
 		LevelData data = getLevelData(level);

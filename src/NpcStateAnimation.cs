@@ -1,6 +1,8 @@
 using System;
 
-/// <summary>The clips a state plays, and the movement speed its main clip was made for.</summary>
+/// <summary>
+/// The clips a state plays, and the movement speed its main clip was made for.
+/// </summary>
 [Serializable]
 public class NpcStateAnimation
 {

@@ -13,7 +13,9 @@ public class PanelAnimationInfo : MonoBehaviour
 		Animate(show, false);
 	}
 
-	/// <summary>instant skips the panel's show or hide tween.</summary>
+	/// <summary>
+	/// instant skips the panel's show or hide tween.
+	/// </summary>
 	public void Animate(bool show, bool instant)
 	{
 		shown = show;

@@ -1,6 +1,8 @@
 namespace PlayerInfoEnums
 {
-	/// <summary>How an info popup closes and which picture it shows.</summary>
+	/// <summary>
+	/// How an info popup closes and which picture it shows.
+	/// </summary>
 	public class PopupInfo
 	{
 		public enum infoPopupCloseType

@@ -21,7 +21,9 @@ public static class PrefsKeys
 		Shoes
 	}
 
-	/// <summary>What is saved for a character or an item.</summary>
+	/// <summary>
+	/// What is saved for a character or an item.
+	/// </summary>
 	public enum StuffKey
 	{
 		Unlocked,
@@ -35,7 +37,9 @@ public static class PrefsKeys
 		Map
 	}
 
-	/// <summary>What is saved for a level.</summary>
+	/// <summary>
+	/// What is saved for a level.
+	/// </summary>
 	public enum LevelKey
 	{
 		Played,
@@ -63,7 +67,9 @@ public static class PrefsKeys
 		setBool(forceingCharacterUpgrade, value);
 	}
 
-	/// <summary>-1 when no character is to be bought.</summary>
+	/// <summary>
+	/// -1 when no character is to be bought.
+	/// </summary>
 	public static int getCharacterForceToBuyIndex()
 	{
 		return SimpleCrypt.GetInt(characterForceToBuyIndex, -1);
@@ -99,7 +105,9 @@ public static class PrefsKeys
 		setBool(collectLevelLaunchedAfterTimeToUpgrade, value);
 	}
 
-	/// <summary>The character (0 at first) or accessory (-1, nothing worn, at first) chosen.</summary>
+	/// <summary>
+	/// The character (0 at first) or accessory (-1, nothing worn, at first) chosen.
+	/// </summary>
 	public static int getSelectedStuff(StuffType type)
 	{
 		return SimpleCrypt.GetInt(selectedStuff + type, type == StuffType.Character ? 0 : -1);
@@ -140,12 +148,9 @@ public static class PrefsKeys
 		return SimpleCrypt.GetInt(levelKey(level, key), 0);
 	}
 
-	public static void setLevelKeyInt(LevelParams level, LevelKey key, int value)
-	{
-		SimpleCrypt.SetInt(levelKey(level, key), value);
-	}
-
-	/// <summary>The level last started, or the given one when none was.</summary>
+	/// <summary>
+	/// The level last started, or the given one when none was.
+	/// </summary>
 	public static LevelParams getActiveLevel(LevelParams defaultLevel)
 	{
 		if (SimpleCrypt.GetInt(activeLevel + "Number", -1) == -1)

@@ -4,8 +4,10 @@ using System.Collections.Generic;
 [Serializable]
 public class RandomrunStatsSerializable : StateStatsSerializable
 {
-	/// <summary>Whether the states listed in statesWhereCheck turn to RandomRun once the player is
-	/// farther than randomRunDistance.</summary>
+	/// <summary>
+	/// Whether the states listed in statesWhereCheck turn to RandomRun once the player is
+	/// farther than randomRunDistance.
+	/// </summary>
 	public bool checkRandomrun;
 
 	public float checkFrequency = 0.5f;

@@ -1,7 +1,9 @@
 using System;
 using UnityEngine;
 
-/// <summary>How NPC_AI looks ahead for obstacles with rays from its shoulders.</summary>
+/// <summary>
+/// How NPC_AI looks ahead for obstacles with rays from its shoulders.
+/// </summary>
 [Serializable]
 public class RaycastDataSerializable
 {
@@ -17,7 +19,9 @@ public class RaycastDataSerializable
 
 	public LayerMask navigationMask = -1;
 
-	/// <summary>Layers that a ray may hit without counting as an obstacle.</summary>
+	/// <summary>
+	/// Layers that a ray may hit without counting as an obstacle.
+	/// </summary>
 	public LayerMask navigationDisabledMask;
 
 	[NonSerialized]

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>Shows a reward given to the player, in gold or in gems.</summary>
+/// <summary>
+/// Shows a reward given to the player, in gold or in gems.
+/// </summary>
 public class RewardPopup : MonoBehaviour
 {
 	public PanelAnimationInfo popup;

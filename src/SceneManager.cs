@@ -1,4 +1,6 @@
-/// <summary>The names of the game's scenes.</summary>
+/// <summary>
+/// The names of the game's scenes.
+/// </summary>
 public static class SceneManager
 {
 	public static string mainMenu = "MainMenu";

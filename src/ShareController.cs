@@ -1,4 +1,6 @@
-/// <summary>Shares a screenshot through the phone's own share sheet.</summary>
+/// <summary>
+/// Shares a screenshot through the phone's own share sheet.
+/// </summary>
 public class ShareController
 {
 	public static readonly ShareController Instance = new ShareController();

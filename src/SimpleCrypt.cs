@@ -39,7 +39,9 @@ public static class SimpleCrypt
 		PlayerPrefs.SetString(key, Convert.ToBase64String(bytes));
 	}
 
-	/// <summary>The plain text stored under the key, or null when the key was never set.</summary>
+	/// <summary>
+	/// The plain text stored under the key, or null when the key was never set.
+	/// </summary>
 	private static string load(string key)
 	{
 		if (!PlayerPrefs.HasKey(key))

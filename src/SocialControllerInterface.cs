@@ -1,4 +1,6 @@
-/// <summary>Hears how a social post went.</summary>
+/// <summary>
+/// Hears how a social post went.
+/// </summary>
 public interface SocialControllerInterface
 {
 	void authorizationFailed();

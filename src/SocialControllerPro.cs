@@ -1,5 +1,7 @@
-/// <summary>Posts to Facebook and tells the receiver how it went; a post that went through counts as
-/// a successful share.</summary>
+/// <summary>
+/// Posts to Facebook and tells the receiver how it went; a post that went through counts as
+/// a successful share.
+/// </summary>
 public class SocialControllerPro
 {
 	public static readonly SocialControllerPro Instance = new SocialControllerPro();
@@ -11,7 +13,9 @@ public class SocialControllerPro
 		this.receiver = receiver;
 	}
 
-	/// <summary>fullScreen picks the screenshot's framing.</summary>
+	/// <summary>
+	/// fullScreen picks the screenshot's framing.
+	/// </summary>
 	public void postFBScreenShot(string page, string title, string description, string link, bool fullScreen)
 	{
 		FB.PostScreenShot(page, title, description, link, answer =>

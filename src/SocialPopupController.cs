@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>The popup that tells how a social post went, with a close and a try-again button.</summary>
+/// <summary>
+/// The popup that tells how a social post went, with a close and a try-again button.
+/// </summary>
 public class SocialPopupController : MonoBehaviour
 {
 	public PanelAnimationInfo popup;

@@ -1,4 +1,6 @@
-/// <summary>Rewards the shares that went through and were not yet rewarded.</summary>
+/// <summary>
+/// Rewards the shares that went through and were not yet rewarded.
+/// </summary>
 public static class SocialRewardController
 {
 	public const int GOLD_PER_SHARE = 250;
@@ -10,8 +12,10 @@ public static class SocialRewardController
 		public int RewardValue;
 	}
 
-	/// <summary>Adds GOLD_PER_SHARE gold for each successful share not yet rewarded and marks them
-	/// rewarded; null when there is none.</summary>
+	/// <summary>
+	/// Adds GOLD_PER_SHARE gold for each successful share not yet rewarded and marks them
+	/// rewarded; null when there is none.
+	/// </summary>
 	public static socialRewardData getReward()
 	{
 		int shares = PrefsKeysMain.getSuccessFBShares() - PrefsKeysMain.getRewardedFBShares()

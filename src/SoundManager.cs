@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>Plays the game's music and sound effects.</summary>
+/// <summary>
+/// Plays the game's music and sound effects.
+/// </summary>
 public class SoundManager : MonoSingleton<SoundManager>
 {
 	public float volumeSFX = 1f;
@@ -32,7 +34,9 @@ public class SoundManager : MonoSingleton<SoundManager>
 		}
 	}
 
-	/// <summary>Plays a sound effect; cappedID names the group of sounds it belongs to.</summary>
+	/// <summary>
+	/// Plays a sound effect; cappedID names the group of sounds it belongs to.
+	/// </summary>
 	public static void PlayCappedSFX(AudioClip clip, string cappedID, float volume, float pitch, Vector3 position)
 	{
 		Instance.sfx.pitch = pitch;

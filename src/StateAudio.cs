@@ -1,6 +1,8 @@
 using System;
 
-/// <summary>Whether and how often a state plays its audio, in seconds.</summary>
+/// <summary>
+/// Whether and how often a state plays its audio, in seconds.
+/// </summary>
 [Serializable]
 public class StateAudio
 {

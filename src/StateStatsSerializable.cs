@@ -19,7 +19,9 @@ public class StateStatsSerializable
 
 	public StateAudio audio;
 
-	/// <summary>A speed or turn speed left at zero takes the NPC's default.</summary>
+	/// <summary>
+	/// A speed or turn speed left at zero takes the NPC's default.
+	/// </summary>
 	public void correctSpeedIfZero(float defaultSpeed, float defaultTurnSpeed)
 	{
 		if (speed == 0f)
@@ -32,8 +34,10 @@ public class StateStatsSerializable
 		}
 	}
 
-	/// <summary>The state's speed over the speed its animation was made for; e.g. 6 over 3 plays it
-	/// twice as fast.</summary>
+	/// <summary>
+	/// The state's speed over the speed its animation was made for; e.g. 6 over 3 plays it
+	/// twice as fast.
+	/// </summary>
 	public float getAnimationRelativeSpeed()
 	{
 		return speed / animationData.baseSpeed;

@@ -1,9 +1,11 @@
 using System;
 using UnityEngine;
 
-/// <summary>A hat, collar, glasses or pair of shoes: its name, price (gold or gems), model, the
+/// <summary>
+/// A hat, collar, glasses or pair of shoes: its name, price (gold or gems), model, the
 /// model's turn and the points of the model that sit on the character's grips (four for shoes, one
-/// a foot), and its saved state.</summary>
+/// a foot), and its saved state.
+/// </summary>
 [Serializable]
 public class StuffData
 {

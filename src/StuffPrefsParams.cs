@@ -17,10 +17,6 @@ public class StuffPrefsParams
 
 	private readonly bool visibleAtFirst;
 
-	public StuffPrefsParams()
-	{
-	}
-
 	public StuffPrefsParams(bool unlocked, bool visible)
 	{
 		unlockedAtFirst = unlocked;

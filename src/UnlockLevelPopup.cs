@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>Tells what opens a locked level: the level to play and the stars to win there.</summary>
+/// <summary>
+/// Tells what opens a locked level: the level to play and the stars to win there.
+/// </summary>
 public class UnlockLevelPopup : MonoBehaviour
 {
 	public PanelAnimationInfo popup;
