@@ -86,7 +86,9 @@ public class CatCustomizationScene : ExampleScene
 		return list;
 	}
 
-	/// <summary>Blank placeholder models for the catalogue, set on its entries as the assets are.</summary>
+	/// <summary>
+	/// Blank placeholder models for the catalogue, set on its entries as the assets are.
+	/// </summary>
 	private static void makeModels()
 	{
 		Engine.buildingPrefabs = true;
@@ -132,8 +134,10 @@ public class CatCustomizationScene : ExampleScene
 		Engine.buildingPrefabs = false;
 	}
 
-	/// <summary>The initializer whose character stands on the stand, or null when the locked
-	/// placeholder does.</summary>
+	/// <summary>
+	/// The initializer whose character stands on the stand, or null when the locked
+	/// placeholder does.
+	/// </summary>
 	public CharacterCustomizationInitializer shownCharacter
 	{
 		get
@@ -143,7 +147,9 @@ public class CatCustomizationScene : ExampleScene
 		}
 	}
 
-	/// <summary>Whether an item hangs on a character's grip.</summary>
+	/// <summary>
+	/// Whether an item hangs on a character's grip.
+	/// </summary>
 	private static bool worn(Transform item)
 	{
 		for (Transform t = item.parent; t != null; t = t.parent)

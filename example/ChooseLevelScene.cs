@@ -58,8 +58,10 @@ public class ChooseLevelScene : ExampleScene
 		activate(scene);
 	}
 
-	/// <summary>A level's button: its panel, the button sprite, the number label, the icon, three
-	/// unlit stars and the pulse, off until the button's script starts it.</summary>
+	/// <summary>
+	/// A level's button: its panel, the button sprite, the number label, the icon, three
+	/// unlit stars and the pulse, off until the button's script starts it.
+	/// </summary>
 	private static PanelAnimationInfo levelButton(Transform parent, LevelData level, int index)
 	{
 		GameObject go = child(parent, level.levelParams.ToString(), new Vector3(index * 150f, 0f, 0f));
@@ -84,7 +86,9 @@ public class ChooseLevelScene : ExampleScene
 		return panel;
 	}
 
-	/// <summary>A shown button panel with a collider for enableCollider to switch.</summary>
+	/// <summary>
+	/// A shown button panel with a collider for enableCollider to switch.
+	/// </summary>
 	private static PanelAnimationInfo button(Transform parent, string name)
 	{
 		PanelAnimationInfo panel = add<PanelAnimationInfo>(parent, name);

@@ -10,7 +10,9 @@ using UnityEngine;
 /// </summary>
 public abstract class ExampleScene
 {
-	/// <summary>The scenes the start knows, by name; null for any other.</summary>
+	/// <summary>
+	/// The scenes the start knows, by name; null for any other.
+	/// </summary>
 	public static ExampleScene Create(string name)
 	{
 		if (name == SceneManager.catCustomization)
@@ -30,22 +32,30 @@ public abstract class ExampleScene
 
 	public abstract string Name { get; }
 
-	/// <summary>The scene's main script, whose public fields `set` changes.</summary>
+	/// <summary>
+	/// The scene's main script, whose public fields `set` changes.
+	/// </summary>
 	public abstract MonoBehaviour Script { get; }
 
-	/// <summary>The scripts the scene's buttons call, in the order a handler is looked for.</summary>
+	/// <summary>
+	/// The scripts the scene's buttons call, in the order a handler is looked for.
+	/// </summary>
 	public abstract IEnumerable<MonoBehaviour> Buttons { get; }
 
 	public abstract void Build();
 
-	/// <summary>What the screen shows beyond its labels and shown panels.</summary>
+	/// <summary>
+	/// What the screen shows beyond its labels and shown panels.
+	/// </summary>
 	public virtual IEnumerable<string> Screen()
 	{
 		return Enumerable.Empty<string>();
 	}
 
-	/// <summary>A root for the scene's objects, inactive until activate, so that every reference is
-	/// set before any Awake runs, as when a scene loads.</summary>
+	/// <summary>
+	/// A root for the scene's objects, inactive until activate, so that every reference is
+	/// set before any Awake runs, as when a scene loads.
+	/// </summary>
 	protected static GameObject root(string name)
 	{
 		GameObject go = new GameObject(name);
@@ -71,9 +81,11 @@ public abstract class ExampleScene
 		return child(parent, name).AddComponent<T>();
 	}
 
-	/// <summary>Gives each empty reference of a script (and of the [Serializable] groups in it) an
+	/// <summary>
+	/// Gives each empty reference of a script (and of the [Serializable] groups in it) an
 	/// object of its own under the script's object, named after the field; a script made so is wired
-	/// in turn. References already set stay.</summary>
+	/// in turn. References already set stay.
+	/// </summary>
 	protected static void wire(Component script)
 	{
 		wireFields(script, script.transform);
@@ -115,8 +127,10 @@ public abstract class ExampleScene
 		return new AnimationClip { name = name, length = length };
 	}
 
-	/// <summary>The shop popup both menu scenes hold: the seven packs of InAppController, with its
-	/// Gems and Gold labels.</summary>
+	/// <summary>
+	/// The shop popup both menu scenes hold: the seven packs of InAppController, with its
+	/// Gems and Gold labels.
+	/// </summary>
 	protected static InAppGUIController shop(Transform parent)
 	{
 		InAppGUIController popup = add<InAppGUIController>(parent, "ShopPopup");
@@ -136,7 +150,9 @@ public abstract class ExampleScene
 		return popup;
 	}
 
-	/// <summary>The scene's message box for purchases.</summary>
+	/// <summary>
+	/// The scene's message box for purchases.
+	/// </summary>
 	protected static InfoFeedback feedback(Transform parent)
 	{
 		InfoFeedback info = add<InfoFeedback>(parent, "InfoFeedback");

@@ -109,7 +109,9 @@ public class LevelScene : ExampleScene
 		activate(scene);
 	}
 
-	/// <summary>A state that stands still: its body is kinematic, so nothing carries it on.</summary>
+	/// <summary>
+	/// A state that stands still: its body is kinematic, so nothing carries it on.
+	/// </summary>
 	private static void standing(StateStatsSerializable stats, string animationName)
 	{
 		stats.speed = 1f;
@@ -143,7 +145,9 @@ public class LevelScene : ExampleScene
 		}
 	}
 
-	/// <summary>The messages in order, a run of the same one counted: "playerAttacked x3".</summary>
+	/// <summary>
+	/// The messages in order, a run of the same one counted: "playerAttacked x3".
+	/// </summary>
 	private static IEnumerable<string> runs(List<string> messages)
 	{
 		for (int i = 0; i < messages.Count;)
@@ -155,7 +159,9 @@ public class LevelScene : ExampleScene
 	}
 }
 
-/// <summary>Stands in for the player's input, which is outside these scripts.</summary>
+/// <summary>
+/// Stands in for the player's input, which is outside these scripts.
+/// </summary>
 public class PlayerInput : MonoBehaviour
 {
 	public void movePlayer(float x, float y, float z)
@@ -164,8 +170,10 @@ public class PlayerInput : MonoBehaviour
 	}
 }
 
-/// <summary>Stands in for the level code that an NPC's catch and attack messages go to: keeps each
-/// message it gets, in order.</summary>
+/// <summary>
+/// Stands in for the level code that an NPC's catch and attack messages go to: keeps each
+/// message it gets, in order.
+/// </summary>
 public class NpcListener : MonoBehaviour
 {
 	public readonly List<string> received = new List<string>();

@@ -4,8 +4,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts a fresh run: stand-ins reset, nothing saved, the game's own state as
-/// at launch. open builds a scene with the start's own scene code.</summary>
+/// <summary>
+/// Each test starts a fresh run: stand-ins reset, nothing saved, the game's own state as
+/// at launch. open builds a scene with the start's own scene code.
+/// </summary>
 public abstract class GameTest
 {
 	protected readonly Stage stage = new Stage();

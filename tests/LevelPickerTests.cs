@@ -54,6 +54,10 @@ public class LevelPickerTests : GameTest
 		Assert.True(PrefsKeys.getLevelKeyBool(house1, PrefsKeys.LevelKey.Unlocked));
 		open(SceneManager.chooseLevel);
 		Assert.Equal("icon_house1", button("House1_0").levelIcon.spriteName);
+
+		stage.Run("startStreetLevel");
+		Assert.Equal("Street", Application.loadedLevelName);
+		Assert.Equal(new LevelParams(PrefsKeys.LevelType.Map, 0, 0), Levels.Instance.getActiveLevel());
 	}
 
 	[Fact]

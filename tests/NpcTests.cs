@@ -3,8 +3,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The level's NPC, five units from the player: chase speed 3, catch within 1 unit then
-/// Attack; attacks every 0.5 s for 2 s then Idle; run speed 4; a four point path.</summary>
+/// <summary>
+/// The level's NPC, five units from the player: chase speed 3, catch within 1 unit then
+/// Attack; attacks every 0.5 s for 2 s then Idle; run speed 4; a four point path.
+/// </summary>
 public class NpcTests : GameTest
 {
 	private LevelScene level { get { return (LevelScene)stage.scene; } }

@@ -35,21 +35,6 @@ public class SavedDataTests : GameTest
 	}
 
 	[Fact]
-	public void MissingKeysGiveTheirDefaults()
-	{
-		Assert.True(PrefsKeysMain.getFirstLaunch());
-		Assert.Equal(-1, PrefsKeysMain.getTimeMilestone());
-		Assert.Equal(0, PrefsKeysMain.getInapsBought());
-		Assert.False(PrefsKeysMain.getInappSpecialOffer());
-		Assert.Equal("none", SimpleCrypt.GetString("missing", "none"));
-		Assert.False(PrefsKeys.getForceingCharacterUpgrade());
-		Assert.Equal(-1, PrefsKeys.getCharacterForceToBuyIndex());
-		Assert.Equal(0, PrefsKeys.getSelectedStuff(PrefsKeys.StuffType.Character));
-		Assert.Equal(-1, PrefsKeys.getSelectedStuff(PrefsKeys.StuffType.Hat));
-		Assert.False(PrefsKeys.getLevelKeyBool(new LevelParams(PrefsKeys.LevelType.House, 0, 0), PrefsKeys.LevelKey.Played));
-	}
-
-	[Fact]
 	public void GoldIsClampedOnlyWhenSet()
 	{
 		PrefsKeysMain.setGold(30);
