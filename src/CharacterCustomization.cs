@@ -524,8 +524,9 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 		
 		int numCharacters = CharacterInitialization.Count;
         Vector3 tempVector = new Vector3(0f, HIDE_POSITION_Y, 0f);
+        int forcedPosition = forcedCharacterIndex > -1 ? prefsToPosition(forcedCharacterIndex) : -1;
 
-        if (this.currentCharacter == forcedCharacterIndex)
+        if (this.currentCharacter == forcedPosition)
         {
             customizationGUI.showBuyButtonPulse(true);
         }
@@ -535,9 +536,9 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
         }
 
         if (
-        		this.currentCharacter >= forcedCharacterIndex &&
+        		this.currentCharacter >= forcedPosition &&
                 forcedCharacterIndex > -1 &&
-        		ownedCharacter < forcedCharacterIndex &&
+        		ownedCharacter < forcedPosition &&
                 forcedCharacterIndex > -1
         	)
         {
@@ -1513,6 +1514,8 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
         chooseCollar = false;
         chooseGlasses = false;
         chooseShoes = true;
+        
+        customizationGUI.CharacterRadioButtonActive(false);
         
         if (currentCharacter != ownedCharacter)
         {

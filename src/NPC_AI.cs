@@ -197,7 +197,10 @@ public class NPC_AI : MonoBehaviour
     {
         startPosition = myTransform.position;
 
-        audioSource = audio;
+        if (audioSource == null)
+        {
+            audioSource = audio;
+        }
         // Every pending Invoke and InvokeRepeating on this component is cancelled here, including
         // follow-point, random-direction, audio and attack timers, so each state must re-arm its
         // own timers below after this point.
@@ -302,9 +305,6 @@ public class NPC_AI : MonoBehaviour
                 turnSpeed = runningStats.speed;
                 myRigidbody.isKinematic = runningStats.isKinematicDefault;
 
-                // isRandom is false here, so toggleRun calls CancelInvoke and drops the
-                // checkIfShouldRun and checkIfShouldStop repeats just scheduled above for the Run
-                // state.
                 toggleRun(true, false);
                 setRaycastEnabledByState(runningStats.raycastEnabled);
                 break;
@@ -632,6 +632,10 @@ public class NPC_AI : MonoBehaviour
                 desiredVelocity.y = myRigidbody.velocity.y; // keep current Y velocity
                 myRigidbody.velocity = desiredVelocity;    // set velocity
             }
+            else if (movementType == MovementType.Flying)
+            {
+                myRigidbody.velocity = desiredVelocity;
+            }
         }
     }
 
@@ -650,7 +654,7 @@ public class NPC_AI : MonoBehaviour
         // navigationDisabledMask ends the test with no further rays.
         if (Physics.Raycast(leftShoulderPos, myTransform.forward, out hitInfo, raycastData.rayDistance, (int)raycastData.navigationMask))
         {
-            Debug.DrawLine(leftShoulderPos, hit.point, Color.red);
+            Debug.DrawLine(leftShoulderPos, hitInfo.point, Color.red);
 
             // A hit counts as an obstacle only when its layer is not in navigationDisabledMask.
             if ((1 << hitInfo.collider.gameObject.layer & raycastData.navigationDisabledMask.value) == 0)
@@ -663,7 +667,7 @@ public class NPC_AI : MonoBehaviour
         }
         else if (Physics.Raycast(rightShoulderPos, myTransform.forward, out hitInfo, raycastData.rayDistance, (int)raycastData.navigationMask))
         {
-            Debug.DrawLine(rightShoulderPos, hit.point, Color.red);
+            Debug.DrawLine(rightShoulderPos, hitInfo.point, Color.red);
             if ((1 << hitInfo.collider.gameObject.layer & raycastData.navigationDisabledMask.value) == 0)
             {
                 lastHitShoulder = 1;
@@ -672,7 +676,7 @@ public class NPC_AI : MonoBehaviour
         }
         else if (useMiddleRay && Physics.Raycast(middlePos, myTransform.forward, out hitInfo, raycastData.rayDistance, (int)raycastData.navigationMask))
         {
-            Debug.DrawLine(rightShoulderPos, hit.point, Color.blue);
+            Debug.DrawLine(middlePos, hitInfo.point, Color.blue);
             if ((1 << hitInfo.collider.gameObject.layer & raycastData.navigationDisabledMask.value) == 0)
             {
                 lastHitShoulder = 0;
@@ -816,6 +820,7 @@ public class NPC_AI : MonoBehaviour
 
     private void checkIfShouldChase()
     {
+        if (player == null) return;
         // Distances are compared squared against sqrSight, computed once in Start, so changing
         // sight later has no effect.
         if (!chasingStats.chasingEnabled || !chasingStats.chasingCheckEnabled) { return; }
@@ -827,6 +832,7 @@ public class NPC_AI : MonoBehaviour
 
     private void checkIfShouldRun()
     {
+        if (player == null) return;
         if (!runningStats.runningAwayCheckEnabled || !runningStats.runningAwayEnabled) { return; }
         if ((player.position - myTransform.position).sqrMagnitude < sqrSight)
         {
@@ -972,6 +978,7 @@ public class NPC_AI : MonoBehaviour
 
     private void checkIfShouldChangeToRandom()
     {
+        if (player == null) return;
         // Leaving random run is polled: once the player is farther than randomRunDistance the
         // state switches, compared as squares.
         if ((player.position - myTransform.position).sqrMagnitude > randomrunStats.SqrRandomRunDistance)
@@ -982,6 +989,7 @@ public class NPC_AI : MonoBehaviour
 
     private void checkIfShouldStop()
     {
+        if (player == null) return;
         if ((player.position - myTransform.position).sqrMagnitude > idleStats.SqrMaxDistance)
         {
             changeState(AiState.Idle);
@@ -1061,9 +1069,9 @@ public class NPC_AI : MonoBehaviour
             }
             else
             {
-                // Stops earlier timers before starting the run-away direction chain, which
+                // Stops an earlier run-away direction chain before starting it again, as it
                 // reschedules itself.
-                CancelInvoke();
+                CancelInvoke("changeRandomRunAwayDirection");
                 if (this.runningStats.isRunRandom)
                 {
                     changeRandomRunAwayDirection();

@@ -61,6 +61,23 @@ public class NpcTests : GameTest
 		stage.Run("wait 2");
 		Assert.Equal(NPC_AI.AiState.Run, npc.state);
 		Assert.True(distance > 9f, "distance " + distance);
+
+		npc.idleStats.stopCheckEnabled = true;
+		npc.idleStats.statesWhereCheck.Add(NPC_AI.AiState.Run);
+		npc.idleStats.SqrMaxDistance = 15f * 15f;
+		stage.Run("NPC_AI.changeState Run");
+		stage.Run("wait 2");
+		Assert.Equal(NPC_AI.AiState.Idle, npc.state);
+	}
+
+	[Fact]
+	public void AFlyingNpcChasesAsAWalkingOneDoes()
+	{
+		open("House0");
+		npc.movementType = NPC_AI.MovementType.Flying;
+		stage.Run("NPC_AI.changeState Chase");
+		stage.Run("wait 2");
+		Assert.Equal(1, heard("playerCaught"));
 	}
 
 	[Fact]
