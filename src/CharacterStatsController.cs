@@ -15,33 +15,33 @@ public class CharacterStatsController : MonoBehaviour
 	public void setStatsFromCharacter(CharacterData charData)
 	{
 		WalkingStatsSerializable stats = charData.stats;
-		float num2 = stats.RUN_SPEED - 1.6f;
-		if (num2 < 0f)
+		float speed = stats.RUN_SPEED - 1.6f;
+		if (speed < 0f)
 		{
-			num2 = 0.1f;
+			speed = 0.1f;
 		}
-		num2 /= 10f;
+		speed /= 10f;
 		// Jump gain above 0.4 is compressed to a quarter so stronger jumpers do not all max out.
-		float num3 = stats.JUMP_SPEED - 4f;
-		if (num3 > 0.4f)
+		float jump = stats.JUMP_SPEED - 4f;
+		if (jump > 0.4f)
 		{
-			num3 = 0.4f + (num3 - 0.4f) / 4f;
+			jump = 0.4f + (jump - 0.4f) / 4f;
 		}
-		num3 /= 0.75f;
+		jump /= 0.75f;
 		// Power is sqrt(force*mass), offset by 25 and scaled by 400; a product of 10000 gives
 		// (100-25)/400 ≈ 0.19.
-		float num4 = charData.attackStats.force * charData.mass;
-		if (num4 > 0f)
+		float power = charData.attackStats.force * charData.mass;
+		if (power > 0f)
 		{
-			num4 = Mathf.Sqrt(num4);
+			power = Mathf.Sqrt(power);
 		}
-		num4 -= 25f;
-		num4 /= 400f;
-		if (num4 < 0f)
+		power -= 25f;
+		power /= 400f;
+		if (power < 0f)
 		{
-			num4 = 0f;
+			power = 0f;
 		}
-		setStats(num4, num3, num2);
+		setStats(power, jump, speed);
 	}
 
 	/// <summary>

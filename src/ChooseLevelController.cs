@@ -44,14 +44,14 @@ public class ChooseLevelController : MonoBehaviour
 
 	private void Start()
 	{
-		bool flag = false;
-		// Levels numbered 1000 and up are night levels; the flag is set if any unlocked night
-		// level exists besides house 1000 part 0.
+		bool otherNightLevelUnlocked = false;
+		// Levels numbered 1000 and up are night levels; otherNightLevelUnlocked is set if any
+		// unlocked night level exists besides house 1000 part 0.
 		for (int i = 0; i < Levels.Instance.levels.Count; i++)
 		{
 			if (Levels.Instance.levels[i].levelParams.number >= 1000 && Levels.Instance.levels[i].levelPrefs.unlocked && (Levels.Instance.levels[i].levelParams.number != 1000 || Levels.Instance.levels[i].levelParams.type != PrefsKeys.LevelType.House || Levels.Instance.levels[i].levelParams.partNumber != 0))
 			{
-				flag = true;
+				otherNightLevelUnlocked = true;
 				break;
 			}
 		}
@@ -72,7 +72,7 @@ public class ChooseLevelController : MonoBehaviour
 		// other night level is open, the switch-mode tip and pulse guide the player.
 		if (levelData.levelPrefs.unlocked)
 		{
-			if (!levelData.levelPrefs.played && !flag)
+			if (!levelData.levelPrefs.played && !otherNightLevelUnlocked)
 			{
 				switchModePressed = false;
 				switchModeTip.Animate(true);
@@ -109,8 +109,7 @@ public class ChooseLevelController : MonoBehaviour
 	public void chooseLevel(LevelParams level)
 	{
 		LevelPrefs levelPrefs = Levels.Instance.getLevelPrefs(level);
-		bool flag = levelPrefs.unlocked;
-		if (flag)
+		if (levelPrefs.unlocked)
 		{
 			LevelData levelData = Levels.Instance.getLevelData(new LevelParams(PrefsKeys.LevelType.House, 1000, 0));
 			if (!startedFirstNightModeLevel && levelData.levelPrefs.unlocked)
@@ -126,9 +125,7 @@ public class ChooseLevelController : MonoBehaviour
 			shopButtonAnimation.enableCollider(false);
 			backButtonAnimation.enableCollider(false);
 			backgroundAnimation.Animate(true);
-			// findUnlockRequirements overwrites result; the initial value only satisfies the
-			// compiler.
-			LevelUnlockRequirments result = new LevelUnlockRequirments(level, 0, 0);
+			LevelUnlockRequirments result;
 			Levels.Instance.findUnlockRequirements(level, out result);
 			unlockLevelPopup.showLockedDoorPopup(level, result.level, result.stars);
 		}

@@ -36,20 +36,18 @@ public class ChooseLevelData : MonoBehaviour
 	private void setDataFromPrefs(LevelParams level, UISprite[] levelStars, UISprite buttonSprite)
 	{
 		LevelPrefs levelPrefs = Levels.Instance.getLevelPrefs(level);
-		int num = levelPrefs.stars;
-		bool flag = levelPrefs.unlocked;
-		bool flag2 = levelPrefs.played;
+		int starCount = levelPrefs.stars;
 		// stars above 3 would overrun the three-slot array.
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < starCount; i++)
 		{
 			levelStars[i].enabled = true;
 		}
-		if (flag)
+		if (levelPrefs.unlocked)
 		{
-			buttonSprite.spriteName = "cat_sim_levels_circle_glow_half_blue";
-			buttonSprite.GetComponent<UIButton>().normalSprite = "cat_sim_levels_circle_glow_half_blue";
+			buttonSprite.spriteName = UNLOCKED_LEVEL_SPRITE_NAME;
+			buttonSprite.GetComponent<UIButton>().normalSprite = UNLOCKED_LEVEL_SPRITE_NAME;
 			// Only unlocked levels never played and with no stars pulse.
-			if (!flag2 && num == 0)
+			if (!levelPrefs.played && starCount == 0)
 			{
 				_animation.enabled = true;
 			}
@@ -57,8 +55,8 @@ public class ChooseLevelData : MonoBehaviour
 		else
 		{
 			houseNumber.effectColor = new Color(0.203f, 0.203f, 0.203f);
-			// Locked icons use the greyscale sprite variant named by the "_g" suffix.
-			levelIcon.spriteName += "_g";
+			// Locked icons use the greyscale sprite variant named by the GREY_SCALE suffix.
+			levelIcon.spriteName += GREY_SCALE;
 			_animation.enabled = false;
 		}
 	}
