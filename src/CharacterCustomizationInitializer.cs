@@ -21,10 +21,10 @@ public class CharacterCustomizationInitializer : MonoBehaviour
 	private void Awake()
 	{
 		// characterNumber must be a valid index into MainCharacters.Instance.characters.
-		GameObject gameObject = InitializeCharacter(MainCharacters.Instance.characters[characterNumber]);
-		if ((bool)gameObject)
+		GameObject character = InitializeCharacter(MainCharacters.Instance.characters[characterNumber]);
+		if (character)
 		{
-			charTransform = gameObject.transform;
+			charTransform = character.transform;
 		}
 	}
 
@@ -39,24 +39,23 @@ public class CharacterCustomizationInitializer : MonoBehaviour
 
 	public GameObject InitializeCharacter(CharacterData playerCharacter)
 	{
-		GameObject gameObject = null;
-		gameObject = Object.Instantiate(playerCharacter.characterPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject character = Object.Instantiate(playerCharacter.characterPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 		// DestroyImmediate removes the handler at once, before any of its callbacks can run; the
 		// collider is also disabled because Destroy only takes effect at frame end.
-		Object.DestroyImmediate(gameObject.GetComponent<CollisionHandler>());
-		Object.Destroy(gameObject.rigidbody);
-		gameObject.collider.enabled = false;
-		Object.Destroy(gameObject.collider);
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localScale = Vector3.one * characterScale;
-		interactionAnimationManager = gameObject.GetComponent<InteractionAnimationManager>();
-		stats = gameObject.GetComponent<CharacterStats>();
+		Object.DestroyImmediate(character.GetComponent<CollisionHandler>());
+		Object.Destroy(character.rigidbody);
+		character.collider.enabled = false;
+		Object.Destroy(character.collider);
+		character.transform.parent = transform;
+		character.transform.localScale = Vector3.one * characterScale;
+		interactionAnimationManager = character.GetComponent<InteractionAnimationManager>();
+		stats = character.GetComponent<CharacterStats>();
 		stats.walkStats.data = playerCharacter.stats;
 		stats.characterRenderer.material = playerCharacter.material;
-		gameObject.transform.rotation = Quaternion.Euler(0f, yRotation, 0f);
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.name = "character";
-		return gameObject;
+		character.transform.rotation = Quaternion.Euler(0f, yRotation, 0f);
+		character.transform.localPosition = Vector3.zero;
+		character.name = "character";
+		return character;
 	}
 
 	public int getMainCharacterSingletonIndex()

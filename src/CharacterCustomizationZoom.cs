@@ -25,10 +25,10 @@ public class CharacterCustomizationZoom : MonoBehaviour
 
 	private void Start()
 	{
-		_camera = base.camera;
-		_animation = base.animation;
-		startPosition = base.transform.position;
-		startRotation = base.transform.rotation;
+		_camera = camera;
+		_animation = animation;
+		startPosition = transform.position;
+		startRotation = transform.rotation;
 	}
 
 	public void zoom(bool zoomIn)
@@ -42,12 +42,12 @@ public class CharacterCustomizationZoom : MonoBehaviour
 		_animation.enabled = zoomIn;
 		if (zoomIn)
 		{
-			base.animation.Rewind();
-			base.animation.Play();
+			animation.Rewind();
+			animation.Play();
 			return;
 		}
 		// Zooming out disables the animation and snaps back to the saved position and rotation.
-		base.transform.position = startPosition;
-		base.transform.rotation = startRotation;
+		transform.position = startPosition;
+		transform.rotation = startRotation;
 	}
 }

@@ -32,12 +32,11 @@ public class StuffCustomizationInitializer : MonoBehaviour
 
 	public GameObject InitializeStuff(StuffData stuff)
 	{
-		GameObject gameObject = null;
-		gameObject = Object.Instantiate(stuff.Prefab, Vector3.zero, Quaternion.identity) as GameObject;
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localRotation = Quaternion.Euler(stuff.Rotation);
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.name = stuff.displayName;
-		return gameObject;
+		GameObject item = Object.Instantiate(stuff.Prefab, Vector3.zero, Quaternion.identity) as GameObject;
+		item.transform.parent = transform;
+		item.transform.localRotation = Quaternion.Euler(stuff.Rotation);
+		item.transform.localPosition = Vector3.zero;
+		item.name = stuff.displayName;
+		return item;
 	}
 }
