@@ -273,7 +273,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 
         // After 0.1 s, accessories are attached to the shown character, the character is shown
         // again so its name and buttons win, and both arrows are enabled.
-        Invoke("buggedkurva",0.1f);
+        Invoke("showStuffOnCharacter",0.1f);
 	}
 
     /// <summary>
@@ -309,7 +309,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
         return 0;
     }
 
-    void buggedkurva()
+    void showStuffOnCharacter()
     {
 
         showHat(currentHat);
@@ -523,7 +523,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 		showRoar();
 		
 		int numCharacters = CharacterInitialization.Count;
-        Vector3 tempVector = new Vector3(0f, HIDE_POSITION_Y, 0f);
+        Vector3 hidePosition = new Vector3(0f, HIDE_POSITION_Y, 0f);
         int forcedPosition = forcedCharacterIndex > -1 ? prefsToPosition(forcedCharacterIndex) : -1;
 
         if (this.currentCharacter == forcedPosition)
@@ -604,10 +604,10 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 					CharacterInitialization[i].transform.localRotation = CharacterPosition.localRotation;
 				} else
 				{
-					CharacterInitialization[i].transform.localPosition = tempVector;
+					CharacterInitialization[i].transform.localPosition = hidePosition;
 				}
 			}
-			LockedCharacter.localPosition = tempVector;
+			LockedCharacter.localPosition = hidePosition;
  
 		} else
 		{
@@ -618,7 +618,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
             customizationGUI.changeDisplayName("? ? ?");
 			
 			for (int i = 0; i < numCharacters; i++) {
-				CharacterInitialization[i].transform.localPosition = tempVector;
+				CharacterInitialization[i].transform.localPosition = hidePosition;
 			}
 			LockedCharacter.localPosition = CharacterPosition.localPosition;
 		}
@@ -632,7 +632,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 	void showHat(int currentHat)
 	{
 		int numHats = HatInitialization.Count;
-        Vector3 tempVector = new Vector3(0f, HIDE_POSITION_Y, 0f);
+        Vector3 hidePosition = new Vector3(0f, HIDE_POSITION_Y, 0f);
 
 		// Hat
         if (currentHat > -1)
@@ -679,7 +679,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
                 
                 if (i == currentHat)
 				{
-                    CharacterStats charStats = CharacterInitialization[currentCharacter].GetComponent<CharacterCustomizationInitializer>().getStats();
+                    CharacterStats charStats = CharacterInitialization[currentCharacter].getStats();
                     
 					HatInitialization[i].parent = charStats.hatGrip;
 					// Negating the hat's own center point puts that center exactly on the grip.
@@ -694,7 +694,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 					// Hats not in use go back under HatList, so they do not follow a character
 					// that is being parked.
 					HatInitialization[i].parent = HatList;
-					HatInitialization[i].localPosition = tempVector;
+					HatInitialization[i].localPosition = hidePosition;
 				}
 			}
 		} else
@@ -711,7 +711,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 			for (int i = 0; i < numHats; i++) {
 			
 				HatInitialization[i].parent = HatList;
-				HatInitialization[i].localPosition = tempVector;
+				HatInitialization[i].localPosition = hidePosition;
 				
 			}
 		}
@@ -725,7 +725,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 	void showCollar(int currentCollar)
 	{
 		int numCollars = CollarInitialization.Count;
-		Vector3 tempVector = new Vector3(0f, HIDE_POSITION_Y, 0f);
+		Vector3 hidePosition = new Vector3(0f, HIDE_POSITION_Y, 0f);
 
 		// Collar
 		if (currentCollar > -1)
@@ -775,7 +775,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
                 
                 if (i == currentCollar)
 				{
-                    CharacterStats charStats = CharacterInitialization[currentCharacter].GetComponent<CharacterCustomizationInitializer>().getStats();
+                    CharacterStats charStats = CharacterInitialization[currentCharacter].getStats();
 
                     CollarInitialization[i].parent = charStats.collarGrip;
 					CollarInitialization[i].localPosition = -StuffSingleton.Instance.collars[currentCollar].CenterPoint[0].localPosition;
@@ -784,7 +784,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 				} else
 				{
 					CollarInitialization[i].parent = CollarList;
-					CollarInitialization[i].localPosition = tempVector;
+					CollarInitialization[i].localPosition = hidePosition;
 				}
 			}
 			
@@ -802,7 +802,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 			for (int i = 0; i < numCollars; i++) {
 			
 				CollarInitialization[i].parent = CollarList;
-				CollarInitialization[i].localPosition = tempVector;
+				CollarInitialization[i].localPosition = hidePosition;
 				
 			}
 		}
@@ -815,7 +815,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 	void showGlasses(int currentGlasses)
 	{
 		int numGlasses = GlassesInitialization.Count;
-		Vector3 tempVector = new Vector3(0f, HIDE_POSITION_Y, 0f);
+		Vector3 hidePosition = new Vector3(0f, HIDE_POSITION_Y, 0f);
 
 		// Glasses
 		if (currentGlasses > -1)
@@ -875,7 +875,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 				} else
 				{
 					GlassesInitialization[i].parent = GlassesList;
-					GlassesInitialization[i].localPosition = tempVector;
+					GlassesInitialization[i].localPosition = hidePosition;
 				}
 			}
 			
@@ -893,7 +893,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 			for (int i = 0; i < numGlasses; i++) {
 			
 				GlassesInitialization[i].parent = GlassesList;
-				GlassesInitialization[i].localPosition = tempVector;
+				GlassesInitialization[i].localPosition = hidePosition;
 				
 			}
 		}
@@ -907,7 +907,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 	void showShoes(int currentShoes)
 	{
 		int numShoes = ShoesInitialization.Count;
-		Vector3 tempVector = new Vector3(0f, HIDE_POSITION_Y, 0f);
+		Vector3 hidePosition = new Vector3(0f, HIDE_POSITION_Y, 0f);
 
 		// Shoes
 		if (currentShoes > -1)
@@ -979,17 +979,17 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 				} else
 				{
 					ShoesInitialization[i].frontLeft.parent = ShoesList;
-					ShoesInitialization[i].frontLeft.localPosition = tempVector;
+					ShoesInitialization[i].frontLeft.localPosition = hidePosition;
 					
 					ShoesInitialization[i].frontRight.parent = ShoesList;
-					ShoesInitialization[i].frontRight.localPosition = tempVector;
+					ShoesInitialization[i].frontRight.localPosition = hidePosition;
 					
 					
 					ShoesInitialization[i].backLeft.parent = ShoesList;
-					ShoesInitialization[i].backLeft.localPosition = tempVector;
+					ShoesInitialization[i].backLeft.localPosition = hidePosition;
 					
 					ShoesInitialization[i].backRight.parent = ShoesList;
-					ShoesInitialization[i].backRight.localPosition = tempVector;
+					ShoesInitialization[i].backRight.localPosition = hidePosition;
 				}
 			}
 		} else
@@ -1006,17 +1006,17 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 			for (int i = 0; i < numShoes; i++) {
 			
 				ShoesInitialization[i].frontLeft.parent = ShoesList;
-				ShoesInitialization[i].frontLeft.localPosition = tempVector;
+				ShoesInitialization[i].frontLeft.localPosition = hidePosition;
 				
 				ShoesInitialization[i].frontRight.parent = ShoesList;
-				ShoesInitialization[i].frontRight.localPosition = tempVector;
+				ShoesInitialization[i].frontRight.localPosition = hidePosition;
 				
 				
 				ShoesInitialization[i].backLeft.parent = ShoesList;
-				ShoesInitialization[i].backLeft.localPosition = tempVector;
+				ShoesInitialization[i].backLeft.localPosition = hidePosition;
 				
 				ShoesInitialization[i].backRight.parent = ShoesList;
-				ShoesInitialization[i].backRight.localPosition = tempVector;
+				ShoesInitialization[i].backRight.localPosition = hidePosition;
 				
 			}
 		}
@@ -1035,14 +1035,14 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 	void characterRoar()
 	{
         // Goes back to idle another 3.5 s after the focus animation starts.
-        CharacterInitialization[currentCharacter].GetComponent<CharacterCustomizationInitializer>().getInteractionAnimationManager().playFocusAnimation(1f);
+        CharacterInitialization[currentCharacter].getInteractionAnimationManager().playFocusAnimation(1f);
 		CancelInvoke("backToIdleAnimation");
 		Invoke("backToIdleAnimation", ROAR_AFTER);
 	}
 	
 	void backToIdleAnimation()
 	{
-        CharacterInitialization[currentCharacter].GetComponent<CharacterCustomizationInitializer>().getInteractionAnimationManager().backToIdle();
+        CharacterInitialization[currentCharacter].getInteractionAnimationManager().backToIdle();
 	}
 	
 	/// <summary>
@@ -1147,8 +1147,6 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 		showCharacter(currentCharacter);
 		
 		AchievementsController.Instance.CheckCharacterAchievements();
-
-		string charName = MainCharacters.Instance.characters[CharacterInitialization[currentCharacter].characterNumber].displayName;
 
 		AnalyticsController.reportBuyCat("character", CharacterInitialization[currentCharacter].characterNumber);
         // During the forced purchase, a successful buy goes straight into play.
@@ -1760,9 +1758,9 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
     private void hideCharacter()
     {
         int numCharacters = CharacterInitialization.Count;
-        Vector3 tempVector = new Vector3(0f, HIDE_POSITION_Y, 0f);
+        Vector3 hidePosition = new Vector3(0f, HIDE_POSITION_Y, 0f);
         for (int i = 0; i < numCharacters; i++) {
-            CharacterInitialization[i].transform.localPosition = tempVector;
+            CharacterInitialization[i].transform.localPosition = hidePosition;
         }
     }
 
