@@ -28,17 +28,17 @@ public class InAppData : MonoBehaviour
         InAppGUI.Gems = InAppGUI.GemContainer.GetComponentInChildren<UILabel>();
         InAppGUI.Gold = InAppGUI.GoldContainer.GetComponentInChildren<UILabel>();
 
-        var gemsPosition = InAppValues.getGems(Type);
-		var goldPosition = InAppValues.getGold(Type);
+        var gems = InAppValues.getGems(Type);
+		var gold = InAppValues.getGold(Type);
 
-        InAppGUI.Gems.text = gemsPosition.ToString();
-        InAppGUI.Gold.text = goldPosition.ToString();
+        InAppGUI.Gems.text = gems.ToString();
+        InAppGUI.Gold.text = gold.ToString();
 
 
         InAppGUI.Title.text = "";
         InAppGUI.Cost.text = "看广告免费获得";
 
-        if(goldPosition==0){
+        if(gold==0){
             NGUITools.SetActive(InAppGUI.GoldContainer.gameObject,false);
             InAppGUI.Gold.text = string.Empty;
             //move a gem container to [OneResourcePositionX, pos_y, pos_z]
@@ -46,7 +46,7 @@ public class InAppData : MonoBehaviour
                 OneResourcePositionX,
                 InAppGUI.GemContainer.transform.localPosition.y,
                 InAppGUI.GemContainer.transform.localPosition.z);
-        }else if(gemsPosition==0){
+        }else if(gems==0){
             NGUITools.SetActive(InAppGUI.GemContainer.gameObject,false);
             InAppGUI.Gems.text = string.Empty;
             //move a gold container to [OneResourcePositionX, gem pos_y, gem pos_z]

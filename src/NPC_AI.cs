@@ -104,10 +104,10 @@ public class NPC_AI : MonoBehaviour
 
         if (player == null)
         {
-            GameObject temp = GameObject.FindGameObjectWithTag("Player");
-            if (temp != null)
+            GameObject playerObject = GameObject.FindGameObjectWithTag("Player");
+            if (playerObject != null)
             {
-                player = temp.transform;
+                player = playerObject.transform;
             }
         }
         requiredSqrDistanceToChangeTarget = requiredDistanceToChangeTarget * requiredDistanceToChangeTarget;
@@ -1152,9 +1152,9 @@ public class NPC_AI : MonoBehaviour
             Vector2 unitCircle = UnityEngine.Random.insideUnitCircle;
             // The new point is pushed runRandomRadius directly away from the player, then offset
             // again by the same radius in a random direction.
-            Vector3 challengingPoint = myTransform.position + (myTransform.position - player.position).normalized * runningStats.runRandomRadius;
+            Vector3 awayFromPlayer = myTransform.position + (myTransform.position - player.position).normalized * runningStats.runRandomRadius;
             Vector3 newPoint = new Vector3(unitCircle.x, myTransform.position.y, unitCircle.y);
-            goToPosition = challengingPoint + newPoint.normalized * runningStats.runRandomRadius;
+            goToPosition = awayFromPlayer + newPoint.normalized * runningStats.runRandomRadius;
         }
         else if (movementType == MovementType.Flying)
         {
